@@ -1,3 +1,4 @@
+using Company.cube.Library;
 using BusinessEntitys.Entitys;
 using Newtonsoft.Json;
 using Rangking.ECMSX.CMSX;

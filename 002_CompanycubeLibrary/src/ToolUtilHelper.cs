@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
-namespace Rangking.ECMSX
+namespace Company.cube.Library
 {
     /// <summary>
     /// 工具帮助

@@ -1,0 +1,17 @@
+#!/bin/bash
+# build.sh        build every project of RankSystem.sln
+# build.sh test   build, then run all tests (under xvfb-run when there is no display)
+set -e
+cd "$(dirname "$0")"
+dotnet build RankSystem.sln -nologo -v q -clp:ErrorsOnly
+case "$1" in
+  test)
+    RUNNER=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
+    XVFB=; [ -z "$DISPLAY" ] && XVFB="xvfb-run -a"
+    set +e
+    MONO_IOMAP=all $XVFB mono "$RUNNER" tests/bin/Debug/Tests.dll -parallel none | tee /tmp/ranksystem-tests.log
+    rc=${PIPESTATUS[0]}
+    sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/p' /tmp/ranksystem-tests.log |
+      awk '{ printf "%d passed, %d failed\n", $1-$2-$3-$4, $2+$3 }' | tail -1
+    exit $rc ;;
+esac
