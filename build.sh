@@ -9,9 +9,9 @@ case "$1" in
     RUNNER=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
     XVFB=; [ -z "$DISPLAY" ] && XVFB="xvfb-run -a"
     set +e
-    MONO_IOMAP=all $XVFB mono "$RUNNER" tests/bin/Debug/Tests.dll -parallel none | tee /tmp/ranksystem-tests.log
+    MONO_IOMAP=all $XVFB mono "$RUNNER" tests/bin/Debug/Tests.dll -parallel none | tee tests/bin/Debug/xunit.log
     rc=${PIPESTATUS[0]}
-    sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/p' /tmp/ranksystem-tests.log |
+    sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/p' tests/bin/Debug/xunit.log |
       awk '{ printf "%d passed, %d failed\n", $1-$2-$3-$4, $2+$3 }' | tail -1
     exit $rc ;;
 esac
