@@ -109,7 +109,7 @@ namespace RankSystem
                     //保存生成时间以供对比信息生成
                     sb.Append(@"<input type=""hidden"" value='" + Encode(time) + "' />");
                 }
-                sb.Append(@"<table id=""newtr"" style=""BORDER-TOP: thin dashed; BORDER-RIGHT: thin dashed; WIDTH: 100%; BORDER-BOTTOM: thin dashed; BORDER-LEFT: thin dashed"" name=""newtable""> <tbody><tr style=""BACKGROUND-COLOR: #bdf0fd""><td style=""WIDTH: 5%"" index=""0"" count=""0"">No.</td><td style=""WIDTH: 45%"" index=""0"" count=""0"">keyword </td><td style=""WIDTH: 10%"" index=""1"" count=""0"">yahoo </td><td style=""WIDTH: 10%"" index=""2"" count=""0"">google</td><td style=""WIDTH: 10%"" index=""3"" count=""0"">aol </td><td style=""WIDTH: 10%"" index=""0"" count=""0"">ask </td><td style=""WIDTH: 10%"" index=""5"" count=""0"">bing </td></tr>");
+                sb.Append(@"<table id=""newtr"" style=""BORDER-TOP: thin dashed; BORDER-RIGHT: thin dashed; WIDTH: 100%; BORDER-BOTTOM: thin dashed; BORDER-LEFT: thin dashed"" name=""newtable""> <tbody><tr style=""BACKGROUND-COLOR: #bdf0fd""><td style=""WIDTH: 5%"" index=""0"" count=""0"">No.</td><td style=""WIDTH: 45%"" index=""0"" count=""0"">keyword </td><td style=""WIDTH: 10%"" index=""1"" count=""0"">yahoo </td><td style=""WIDTH: 10%"" index=""2"" count=""0"">google</td><td style=""WIDTH: 10%"" index=""3"" count=""0"">aol </td><td style=""WIDTH: 10%"" index=""4"" count=""0"">ask </td><td style=""WIDTH: 10%"" index=""5"" count=""0"">bing </td></tr>");
 
                 for (int j = 0; j < dt.Rows.Count; j++)
                 {
@@ -556,7 +556,8 @@ namespace RankSystem
                 content = content.Replace(m.Value, "");
             }
             DataSet ds = new DataSet();
-            ds.ReadXml(new MemoryStream(Encoding.UTF8.GetBytes(content)));
+            // One root over WriteHtml's hidden time input and its table.
+            ds.ReadXml(new MemoryStream(Encoding.UTF8.GetBytes("<div>" + content + "</div>")));
 
             // Create the XmlDataDocument
             XmlDataDocument xmlDataDoc = new XmlDataDocument(ds);
