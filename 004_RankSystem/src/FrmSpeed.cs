@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using RankSystem.Class;
-using RankSystem.Task;
 using System.Net;
 using System.IO;
 using Newtonsoft.Json.Linq;
@@ -323,11 +322,11 @@ namespace RankSystem
             {
                 i = 60;
             }
-            if (Down >= 1024 && Down < 1228.8)
+            if (Down >= 1024 && Down < 1126.4)
             {
                 i = 66;
             }
-            if (Down >= 1024 && Down < 1228.8)
+            if (Down >= 1126.4 && Down < 1228.8)
             {
                 i = 72;
             }
@@ -370,71 +369,9 @@ namespace RankSystem
 
             if (Down >= 3072 && Down < 3276.8)
             {
-                i = 102;
+                i = 132;
             }
             if (Down >= 3276.8 && Down < 3481.4)
-            {
-                i = 108;
-            }
-            if (Down >= 3481.4 && Down < 3686.4)
-            {
-                i = 114;
-            }
-            if (Down >= 3686.4 && Down < 3891.2)
-            {
-                i = 120;
-            }
-            if (Down >= 3891.2 && Down < 4096)
-            {
-                i = 126;
-            }
-            if (Down >= 4096 && Down < 4300.8)
-            {
-                i = 102;
-            }
-            if (Down >= 4300.8 && Down < 3481.4)
-            {
-                i = 108;
-            }
-            if (Down >= 3481.4 && Down < 3686.4)
-            {
-                i = 114;
-            }
-            if (Down >= 3686.4 && Down < 3891.2)
-            {
-                i = 120;
-            }
-            if (Down >= 3891.2 && Down < 4096)
-            {
-                i = 126;
-            }
-
-
-            if (Down >= 4096 && Down < 4300.8)
-            {
-                i = 132;
-            }
-            if (Down >= 4300.8 && Down < 3481.4)
-            {
-                i = 138;
-            }
-            if (Down >= 3481.4 && Down < 3686.4)
-            {
-                i = 144;
-            }
-            if (Down >= 3686.4 && Down < 3891.2)
-            {
-                i = 150;
-            }
-            if (Down >= 3891.2 && Down < 4096)
-            {
-                i = 156;
-            }
-            if (Down >= 4096 && Down < 4300.8)
-            {
-                i = 132;
-            }
-            if (Down >= 4300.8 && Down < 3481.4)
             {
                 i = 138;
             }
@@ -506,7 +443,7 @@ namespace RankSystem
             {
                 i = 240;
             }
-            if (Down >= 92160 && Down < 102400)
+            if (Down >= 92160)
             {
                 i = 246;
             }
