@@ -477,7 +477,7 @@ namespace RankSystem
             }
             catch (Exception exc)
             {
-                if (exc.Message.Contains("中止"))
+                if (exc.Message.Contains("中止") || exc.InnerException is ThreadAbortException)
                 {
 
                 }
