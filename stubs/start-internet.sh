@@ -1,0 +1,32 @@
+#!/bin/bash
+# Starts the internet stand-in (stubs/internet/proxy.py) on a free loopback port in the
+# background, or reuses the running one, and prints `export http_proxy=...`:
+#   eval "$(stubs/start-internet.sh)"
+# First start makes the CA (openssl) and adds it to Mono's user store (cert-sync --user).
+set -e
+HERE="$(cd "$(dirname "$0")" && pwd)"
+WORK=~/.ranksystem-standin
+mkdir -p "$WORK"
+pid=$(cat "$WORK/internet.pid" 2>/dev/null || true)
+if [ -n "$pid" ] && grep -qs proxy.py "/proc/$pid/cmdline" && [ -s "$WORK/internet.port" ]; then
+    echo "export http_proxy=http://127.0.0.1:$(cat "$WORK/internet.port")"
+    exit 0
+fi
+if [ ! -s "$WORK/ca.crt" ]; then
+    openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -sha256 -subj "/CN=RankSystem internet stand-in CA" \
+        -addext "basicConstraints=critical,CA:TRUE" -addext "keyUsage=critical,keyCertSign,cRLSign" \
+        -keyout "$WORK/ca.key" -out "$WORK/ca.crt" 2>/dev/null
+    rm -rf "$WORK/certs"
+fi
+if ! grep -qsF "$(sed -n 2p "$WORK/ca.crt")" ~/.config/.mono/new-certs/Trust/*; then
+    cert-sync --user "$WORK/ca.crt" >/dev/null
+fi
+rm -f "$WORK/internet.port"
+setsid nohup python3 "$HERE/internet/proxy.py" "$WORK" >"$WORK/internet.log" 2>&1 </dev/null &
+echo $! >"$WORK/internet.pid"
+for i in $(seq 100); do
+    [ -s "$WORK/internet.port" ] && break
+    sleep 0.1
+done
+[ -s "$WORK/internet.port" ] || { echo "internet stand-in did not start, see $WORK/internet.log" >&2; exit 1; }
+echo "export http_proxy=http://127.0.0.1:$(cat "$WORK/internet.port")"
