@@ -6,6 +6,8 @@ cd "$(dirname "$0")"
 dotnet build RankSystem.sln -nologo -v q -clp:ErrorsOnly
 case "$1" in
   test)
+    eval "$(stubs/start-internet.sh)"
+    export http_proxy no_proxy=127.0.0.1,localhost
     RUNNER=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
     XVFB=; [ -z "$DISPLAY" ] && XVFB="xvfb-run -a"
     set +e
