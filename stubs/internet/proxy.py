@@ -46,7 +46,9 @@ def query_args(qs):
 
 def result_page(q, offset, count):
     q = (q or '').strip()
-    hits = [e for e in INDEX if q and (q.lower() in e[1].lower() or q.lower() in e[2].lower())]
+    # a query matches the title or text, or is the page's address (the way a URL is searched)
+    hits = [e for e in INDEX if q and (q.lower() in e[1].lower() or q.lower() in e[2].lower()
+                                       or q.lower().rstrip('/') == e[0].lower().rstrip('/'))]
     offset = max(offset, 0)
     shown = hits[offset:offset + max(count, 0)]
     related = []
