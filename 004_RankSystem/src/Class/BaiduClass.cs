@@ -16,8 +16,8 @@ namespace RankSystem.Class
         }
 
         /// <summary>
-        /// 收录表格: columns by position (序号, URL, 是否收录, 查询时间, 类型, 标题/区域), as the grid
-        /// shows them; a non-blank time is kept in a hidden input, as RecordClass does.
+        /// 收录表格: the grid's shown columns by position (序号, URL, 是否收录, 查询时间, 类型); a
+        /// non-blank time is kept in a hidden input, as RecordClass does.
         /// </summary>
         public string WriteHtml(DataTable dt, string cid, string time)
         {
@@ -30,7 +30,7 @@ namespace RankSystem.Class
             {
                 sb.Append(@"<input type=""hidden"" value='" + Encode(time) + "' />");
             }
-            sb.Append(@"<table id=""newtr"" style=""width: 100%; line-height: 24px; font-size: 12px;"" name=""newtable""> <tbody><tr style=""font-size: 12px; background-color: rgb(228, 228, 228);""><td style=""width: 75px; text-align: center;"">序号</td><td style=""width: 282px; text-align: center;"">URL</td><td style=""width: 75px; text-align: center;"">是否收录</td><td style=""width: 141px; text-align: center;"">查询时间</td><td style=""width: 94px; text-align: center;"">类型</td><td style=""width: 169px; text-align: center;"">标题/区域</td></tr>");
+            sb.Append(@"<table id=""newtr"" style=""width: 100%; line-height: 24px; font-size: 12px;"" name=""newtable""> <tbody><tr style=""font-size: 12px; background-color: rgb(228, 228, 228);""><td style=""width: 75px; text-align: center;"">序号</td><td style=""width: 282px; text-align: center;"">URL</td><td style=""width: 75px; text-align: center;"">是否收录</td><td style=""width: 141px; text-align: center;"">查询时间</td><td style=""width: 94px; text-align: center;"">类型</td></tr>");
             foreach (DataRow dr in dt.Rows)
             {
                 string state = dr[2].ToString();
@@ -39,8 +39,7 @@ namespace RankSystem.Class
                 sb.Append("<td width=\"30%\" align=\"center\"><a  style=\"color:#3366FF\" href=\"" + Encode(dr[1]) + "\" target=\"_blank\">" + Encode(dr[1]) + "</a></td>");
                 sb.Append("<td width=\"8%\" align=\"center\">" + Encode(state) + "</td>");
                 sb.Append("<td width=\"15%\" align=\"center\">" + Encode(dr[3]) + "</td>");
-                sb.Append("<td width=\"10%\" align=\"center\">" + Encode(dr[4]) + "</td>");
-                sb.Append("<td width=\"18%\" align=\"center\">" + Encode(dr[5]) + "</td></tr>");
+                sb.Append("<td width=\"10%\" align=\"center\">" + Encode(dr[4]) + "</td></tr>");
             }
             sb.Append("</tbody></table>");
             return sb.ToString();
