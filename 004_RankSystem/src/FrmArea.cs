@@ -97,14 +97,14 @@ namespace RankSystem
         public void SendMailUse(string Message,string Title,string Phone)
         {
             //邮箱SMTP服务器
-            string smtpServer = "smtp.126.com";
+            string smtpServer = System.Configuration.ConfigurationManager.AppSettings["SmtpServer"] ?? "smtp.126.com";
             string smtpUs = "feedback.sender@mail.example";
             string smtpPassword = "<SMTP_PASSWORD>";
         //构造SMTP对象
             SmtpClient client = new SmtpClient();
             client.DeliveryMethod = SmtpDeliveryMethod.Network;
             client.Host = smtpServer;
-            client.UseDefaultCredentials = true;
+            client.UseDefaultCredentials = false;
             //邮箱用户名和密码
             client.Credentials = new NetworkCredential(smtpUs, smtpPassword);
             //设置发件人地址
