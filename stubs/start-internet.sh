@@ -7,6 +7,14 @@ set -e
 HERE="$(cd "$(dirname "$0")" && pwd)"
 WORK=~/.ranksystem-standin
 mkdir -p "$WORK"
+# the SMTP stand-in for the feedback form (stubs/smtp) on 127.0.0.1:25, unless it runs
+pid=$(cat "$WORK/smtp.pid" 2>/dev/null || true)
+if [ -z "$pid" ] || ! grep -qs smtp-standin.py "/proc/$pid/cmdline"; then
+    setsid nohup python3 "$HERE/smtp/smtp-standin.py" >"$WORK/smtp.log" 2>&1 </dev/null &
+    echo $! >"$WORK/smtp.pid"
+    for i in $(seq 50); do grep -qs "SMTP stand-in on" "$WORK/smtp.log" && break; sleep 0.1; done
+    grep -qs "SMTP stand-in on" "$WORK/smtp.log" || echo "SMTP stand-in did not start, see $WORK/smtp.log" >&2
+fi
 pid=$(cat "$WORK/internet.pid" 2>/dev/null || true)
 if [ -n "$pid" ] && grep -qs proxy.py "/proc/$pid/cmdline" && [ -s "$WORK/internet.port" ]; then
     echo "export http_proxy=http://127.0.0.1:$(cat "$WORK/internet.port")"
