@@ -46,5 +46,16 @@ namespace Tests
                 monitor.StopMonitoring();
             }
         }
+
+        [Fact]
+        public void SpeedTabShowsAddressAndPlaceFromCityJson()
+        {
+            using (var form = new RankSystem.FrmSpeed())
+            {
+                form.Show();
+                Assert.Contains("127.0.0.1", form.Controls.Find("userip", true)[0].Text);
+                Assert.Contains("本地网络", form.Controls.Find("label_address", true)[0].Text);
+            }
+        }
     }
 }
