@@ -1,7 +1,7 @@
 // Stand-in for the customer site's CMS web service (Company.cube.Library.ClientServiceT.WebService,
 // used by CmsHelper): runs 001's XML query/post protocol (CommonLibrary.XmlSql) on the stand-in
-// store, scoped to the header's CID; commands come encrypted with SecurityHelper, DataSets go back
-// compressed with CompressHelper.
+// store, scoped to the header's CID (its password: the account's encrypted SerialNo); commands come
+// encrypted with SecurityHelper, DataSets go back compressed with CompressHelper.
 using System;
 using System.Data;
 using System.Net;
@@ -27,17 +27,18 @@ namespace Company.cube.Library.ClientServiceT
         public CredentialSoapHeader CredentialSoapHeaderValue { get; set; }
         public ICredentials Credentials { get; set; }
 
+        /// <summary>The header's CID once its password checks out (the service's header check).</summary>
         private string Cid
         {
-            get { return CredentialSoapHeaderValue == null ? null : CredentialSoapHeaderValue.UserID; }
+            get { return StandInStore.Account(CredentialSoapHeaderValue?.UserID, CredentialSoapHeaderValue?.Password); }
         }
 
         /// <summary>An element without a CID gets the header's, so every table is read and written for that company only.</summary>
-        private XmlElement Scoped(XmlElement e)
+        private static XmlElement Scoped(XmlElement e, string cid)
         {
-            if (!e.HasAttribute("CID") && Cid != null)
+            if (!e.HasAttribute("CID"))
             {
-                e.SetAttribute("CID", Cid);
+                e.SetAttribute("CID", cid);
             }
             return e;
         }
@@ -55,16 +56,17 @@ namespace Company.cube.Library.ClientServiceT
         /// <summary>The query request's tables, one per element in order, in a DataSet "SQL", compressed.</summary>
         public byte[] GetServiceData(string command)
         {
+            string cid = Cid;
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(SecurityClass.DecryptString(command));
             XmlNodeList items = doc.DocumentElement.SelectNodes("*");
             if (items.Count == 0)
             {
-                Scoped(doc.DocumentElement);
+                Scoped(doc.DocumentElement, cid);
             }
             foreach (XmlElement e in items)
             {
-                Scoped(e);
+                Scoped(e, cid);
             }
             DataSet ds = new DataSet("SQL");
             using (SqliteConnection c = StandInStore.Open())
@@ -84,6 +86,7 @@ namespace Company.cube.Library.ClientServiceT
         /// <summary>The post request's elements in one transaction ("@@" = the last insert's ID); false and nothing kept on a failure.</summary>
         public bool PostServiceData(string command)
         {
+            string cid = Cid;
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(SecurityClass.DecryptString(command));
             using (SqliteConnection c = StandInStore.Open())
@@ -99,7 +102,7 @@ namespace Company.cube.Library.ClientServiceT
                             continue;
                         }
                         XmlElement e = (XmlElement)n;
-                        XmlSqlCommand x = XmlSql.BuildPost(e.GetAttribute("OperateType") == "1" ? Scoped(e) : e, identity);
+                        XmlSqlCommand x = XmlSql.BuildPost(e.GetAttribute("OperateType") == "1" ? Scoped(e, cid) : e, identity);
                         using (SqliteCommand cmd = Command(c, x))
                         {
                             cmd.ExecuteNonQuery();

@@ -1,6 +1,6 @@
 // Stand-in for the company's ranking web service (RankSystem.WebRanking.RankingService, and
-// Rangking.ECMSX.RankingService.RankingService of the rank worker): keyword lists and rank tasks
-// on the stand-in store.
+// Rangking.ECMSX.RankingService.RankingService of the rank worker): keyword lists, rank tasks and
+// saved rank reports on the stand-in store; calls with a header need the account's encrypted SerialNo.
 using System;
 using System.Data;
 using System.IO;
@@ -26,13 +26,10 @@ namespace RankSystem.WebRanking
         public CredentialSoapHeader CredentialSoapHeaderValue { get; set; }
         public ICredentials Credentials { get; set; }
 
+        /// <summary>The header's CID once its password checks out (the service's header check).</summary>
         private long Cid
         {
-            get
-            {
-                long cid;
-                return long.TryParse(CredentialSoapHeaderValue?.UserID, out cid) ? cid : 0;
-            }
+            get { return Convert.ToInt64(StandInStore.Account(CredentialSoapHeaderValue?.UserID, CredentialSoapHeaderValue?.Password)); }
         }
 
         public bool CheckVersion(string cid)
@@ -88,7 +85,32 @@ namespace RankSystem.WebRanking
         /// <summary>The stored list of that company as uploaded, null when there is none.</summary>
         public byte[] GetKeyInfo(string cid)
         {
+            StandInStore.Account(CredentialSoapHeaderValue?.UserID, CredentialSoapHeaderValue?.Password);
             return StandInStore.Scalar("select Data from KeywordList where CID = @0 order by ID desc limit 1", cid) as byte[];
+        }
+
+        /// <summary>The header's company's stored list and the time it was stored; null (time kept) when there is none.</summary>
+        public byte[] DownloadKeywordData(ref DateTime updateTime)
+        {
+            DataTable dt = StandInStore.Table("select Data, UpdateTime from KeywordList where CID = @0 order by ID desc limit 1", Cid);
+            if (dt.Rows.Count == 0)
+            {
+                return null;
+            }
+            updateTime = DateTime.Parse(dt.Rows[0]["UpdateTime"].ToString());
+            return (byte[])dt.Rows[0]["Data"];
+        }
+
+        /// <summary>The header's company's saved rank reports, each file name followed by "|".</summary>
+        public string GetReportFiles()
+        {
+            return string.Concat(StandInStore.Table("select FileName from RankReport where CID = @0 order by ID", Cid).Rows.Cast<DataRow>().Select(r => r[0] + "|"));
+        }
+
+        /// <summary>The saved rank report of that name of the header's company, null when there is none.</summary>
+        public string GetReport(string file)
+        {
+            return StandInStore.Scalar("select Content from RankReport where CID = @0 and FileName = @1 order by ID desc limit 1", Cid, file) as string;
         }
     }
 }

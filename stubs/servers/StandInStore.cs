@@ -6,6 +6,7 @@ using System.Configuration;
 using System.Data;
 using System.IO;
 using Mono.Data.Sqlite;
+using SecurityHelper;
 
 namespace Stubs
 {
@@ -107,6 +108,24 @@ namespace Stubs
             {
                 return cmd.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>The header check of the services: cid when password is its SerialNo encrypted with SecurityClass, else throws.</summary>
+        public static string Account(string cid, string password)
+        {
+            string serial = null;
+            try
+            {
+                serial = SecurityClass.DecryptString(password);
+            }
+            catch (Exception)
+            {
+            }
+            if (serial == null || Convert.ToInt64(Scalar("select count(*) from Company where CID = @0 and SerialNo = @1 and IsDel = 0", cid, serial)) == 0)
+            {
+                throw new UnauthorizedAccessException("身份验证失败");
+            }
+            return cid;
         }
 
         public static string Now()
