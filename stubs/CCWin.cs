@@ -357,6 +357,26 @@ namespace CCWin.SkinControl
         public Image TitleBack { get; set; }
         public Color TitleBackColorBegin { get; set; }
         public Color TitleBackColorEnd { get; set; }
+
+        protected override DataGridViewRowCollection CreateRowsInstance()
+        {
+            return new ValueRows(this);
+        }
+
+        /// <summary>Rows.Add(values) fills the row before adding it, as on .NET (Mono fills it after the RowsAdded/SelectionChanged events).</summary>
+        private class ValueRows : DataGridViewRowCollection
+        {
+            public ValueRows(DataGridView grid) : base(grid)
+            {
+            }
+
+            public override int Add(params object[] values)
+            {
+                DataGridViewRow row = (DataGridViewRow)this.DataGridView.RowTemplate.Clone();
+                row.CreateCells(this.DataGridView, values);
+                return this.Add(row);
+            }
+        }
     }
 
     public class SkinComboBox : ComboBox

@@ -168,6 +168,13 @@ namespace RankSystem
         /// </summary>
         int keywordsnum = 0;
         private System.ComponentModel.IContainer components = null;
+        UserConfig user;
+        UserService us = new UserService();
+        /// <summary>
+        /// 词组、规则所在的库
+        /// </summary>
+        string con = "server=seodb.example,3433;Pwd=<password>;UID=<user>;Database=sq_cmsseoextends;";
+        delegate void myinvoke();
         public FrmWebsite()
         {
             AutoScaleMode = AutoScaleMode.Font;
@@ -2467,5 +2474,144 @@ namespace RankSystem
             }
         }
 
+        private void sbQzc_Click(object sender, EventArgs e)
+        {
+            ShowTab(spQzc, sbQzc);
+        }
+
+        private void sbCpc_Click(object sender, EventArgs e)
+        {
+            ShowTab(spCP, sbCpc);
+        }
+
+        private void sbHzc_Click(object sender, EventArgs e)
+        {
+            ShowTab(spHZ, sbHzc);
+        }
+
+        private void sbGzpz_Click(object sender, EventArgs e)
+        {
+            ShowTab(spGZ, sbGzpz);
+        }
+
+        /// <summary>
+        /// 显示选中的面板，标记其按钮
+        /// </summary>
+        private void ShowTab(Panel panel, Button button)
+        {
+            foreach (Panel item in new Panel[] { spQzc, spCP, spHZ, spGZ })
+            {
+                item.Visible = item == panel;
+            }
+            foreach (Button item in new Button[] { sbQzc, sbCpc, sbHzc, sbGzpz })
+            {
+                item.BackColor = item == button ? System.Drawing.Color.Gray : System.Drawing.SystemColors.Control;
+            }
+        }
+
+        /// <summary>
+        /// 保存规则，每行一条
+        /// </summary>
+        private void sbSave_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                us.ExecuteSql("delete from SeoRule where Cid=" + SqlNumber(user.CID), con);
+                foreach (string line in stbKeyWordGZ.Text.Split('\n'))
+                {
+                    if (line.Trim() != "")
+                    {
+                        us.ExecuteSql("insert into SeoRule(Cid,CheckingRule,IsDel) values(" + SqlNumber(user.CID) + ",'" + SqlText(line.Trim()) + "',0)", con);
+                    }
+                }
+                StartKiller(1);
+                MessageBoxEx.Show("保存成功！", "消息提示");
+            }
+            catch (Exception)
+            {
+                MessageBoxEx.Show("保存失败，系统异常！", "消息提示");
+            }
+        }
+
+        /// <summary>
+        /// 本站的设置文件 Set/站点_keyword.ini
+        /// </summary>
+        private static IniFile LogFile(string url)
+        {
+            return new IniFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Set", url + "_keyword.ini"));
+        }
+
+        /// <summary>
+        /// 读取三个选项："B基础Z自定义C分站"
+        /// </summary>
+        public string Readlog(string url)
+        {
+            return LogFile(url).IniReadValue("keyword", "check");
+        }
+
+        public void Writelog(string base1, string zdy, string fz, string url)
+        {
+            LogFile(url).IniWriteValue("keyword", "check", "B" + base1 + "Z" + zdy + "C" + fz);
+        }
+
+        /// <summary>
+        /// 读取分站城市："城市,…,B热门,…,N站点"
+        /// </summary>
+        public string Readlogcon()
+        {
+            return LogFile(user.URL).IniReadValue("keyword", "city");
+        }
+
+        /// <summary>
+        /// 若干秒后关闭随后弹出的消息框（已被关掉则不再等）
+        /// </summary>
+        private void StartKiller(int seconds)
+        {
+            timer2.Stop();
+            killBox = null;
+            i = seconds * 10;
+            timer2.Interval = 100;
+            timer2.Start();
+        }
+
+        Form killBox;
+
+        private void timer2_Tick(object sender, EventArgs e)
+        {
+            if (killBox == null)
+            {
+                killBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != this && f.Visible && f.Text == "消息提示");
+            }
+            if (killBox == null || killBox.IsDisposed || !killBox.Visible)
+            {
+                timer2.Stop();
+            }
+            else if (--i <= 0)
+            {
+                timer2.Stop();
+                killBox.Close();
+            }
+        }
+
+        /// <summary>
+        /// 默认关键词表（keyname, keytype）
+        /// </summary>
+        public DataTable GetMoKeyWordsAll()
+        {
+            DataTable table = KeywordClass.KeyWordTable;
+            if (table != null && table.Rows.Count > 0)
+            {
+                return table.Copy();
+            }
+            return GenerateKey.BindFixData(null, user.CID, user.URL, Company.cube.Library.Security.EnCrypto(user.SerialNo).Replace(" ", "+"), pb, bs, CityTable);
+        }
+
+        /// <summary>
+        /// 默认关键词取前num个，999999为全部
+        /// </summary>
+        public DataTable GetMoKeyWords(DataTable dt)
+        {
+            return dt == null ? null : DtSelectTop(Convert.ToInt32(num), dt);
+        }
     }
 }
