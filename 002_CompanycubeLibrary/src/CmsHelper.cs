@@ -503,6 +503,7 @@ namespace Company.cube.Library
                 myResponse = myRequest.GetResponse();
                 System.IO.StreamReader sr = new System.IO.StreamReader(myResponse.GetResponseStream(), System.Text.Encoding.GetEncoding("gb2312"));
                 string doc = sr.ReadToEnd();
+                myResponse.Close();
                 Regex re1 = new Regex(@"<HotWord1>(.*?)<\/HotWord1>");
                 if (re1.IsMatch(doc))
                 {
@@ -532,6 +533,7 @@ namespace Company.cube.Library
                     myResponse = myRequest.GetResponse();
                     System.IO.StreamReader sr = new System.IO.StreamReader(myResponse.GetResponseStream(), System.Text.Encoding.GetEncoding("gb2312"));
                     string doc2 = sr.ReadToEnd();
+                    myResponse.Close();
                     Regex re1 = new Regex(@"<HotWord1>(.*?)<\/HotWord1>");
                     if (re1.IsMatch(doc2))
                     {
@@ -575,6 +577,7 @@ namespace Company.cube.Library
                     myResponse = myRequest.GetResponse();
                     sr = new System.IO.StreamReader(myResponse.GetResponseStream(), System.Text.Encoding.GetEncoding("gb2312"));
                     doc = sr.ReadToEnd();
+                    myResponse.Close();
                     if (doc.IndexOf("|") == -1)
                         doc = "";
                 }
@@ -588,6 +591,7 @@ namespace Company.cube.Library
                     myResponse = myRequest.GetResponse();
                     sr = new System.IO.StreamReader(myResponse.GetResponseStream(), System.Text.Encoding.GetEncoding("gb2312"));
                     doc2 = sr.ReadToEnd();
+                    myResponse.Close();
                     if (doc2.IndexOf("|") == -1)
                         doc2 = "";
                 }
@@ -601,6 +605,7 @@ namespace Company.cube.Library
                     myResponse = myRequest.GetResponse();
                     sr = new System.IO.StreamReader(myResponse.GetResponseStream(), System.Text.Encoding.GetEncoding("gb2312"));
                     doc3 = sr.ReadToEnd();
+                    myResponse.Close();
                     if (doc3.Contains("<!DOCTYPE"))
                         doc3 = doc3.Substring(0, doc3.IndexOf("<!DOCTYPE")).Replace("\r", "");
                     if (doc3.IndexOf("|") == -1)
@@ -616,6 +621,7 @@ namespace Company.cube.Library
                     myResponse = myRequest.GetResponse();
                     sr = new System.IO.StreamReader(myResponse.GetResponseStream(), System.Text.Encoding.GetEncoding("gb2312"));
                     doc4 = sr.ReadToEnd();
+                    myResponse.Close();
                     if (doc4.Contains("<!DOCTYPE"))
                         doc4 = doc4.Substring(0, doc4.IndexOf("<!DOCTYPE")).Replace("\r", "");
                     if (doc4.IndexOf("|") == -1)
