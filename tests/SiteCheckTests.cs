@@ -13,6 +13,7 @@ namespace Tests
         const string Demo = "www.demo-site.example";
         const string DemoTitle = "不锈钢水箱_304不锈钢水箱_不锈钢保温水箱_不锈钢消防水箱_不锈钢生活水箱_组合式不锈钢水箱_方形不锈钢水箱_圆形不锈钢水箱厂家直销价格-示范水箱设备有限公司官方网站_欢迎来电";
         readonly string set = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "Set/";
+        readonly string signedIn = UserConfigCache.config.URL;
 
         public SiteCheckTests()
         {
@@ -22,6 +23,7 @@ namespace Tests
         public void Dispose()
         {
             File.Delete(set + UserConfigCache.config.URL + ".ini");
+            UserConfigCache.config.URL = signedIn;
         }
 
         /// <summary>Runs DetectionY's check for the site and answers the saved section as FrmMain_Load reads it.</summary>
