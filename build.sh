@@ -1,6 +1,7 @@
 #!/bin/bash
 # build.sh        build every project of RankSystem.sln
 # build.sh test   build, then run all tests (under xvfb-run when there is no display)
+# build.sh worker [url|cid|shopid]   build, then run the rank worker CMSX/RangkingCMS.exe with the stand-ins
 set -e
 cd "$(dirname "$0")"
 dotnet build RankSystem.sln -nologo -v q -clp:ErrorsOnly
@@ -16,4 +17,8 @@ case "$1" in
     sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/p' tests/bin/Debug/xunit.log |
       awk '{ printf "%d passed, %d failed\n", $1-$2-$3-$4, $2+$3 }' | tail -1
     exit $rc ;;
+  worker)
+    eval "$(stubs/start-internet.sh)"
+    export http_proxy no_proxy=127.0.0.1,localhost
+    MONO_IOMAP=all exec mono 004_RankSystem/bin/Debug/CMSX/RangkingCMS.exe ${2:+"$2"} ;;
 esac

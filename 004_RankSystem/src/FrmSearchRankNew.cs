@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Company.cube.Library;
-using Company.cube.Library.Data;
 using System.Configuration;
 using System.IO;
 using System.Diagnostics;
