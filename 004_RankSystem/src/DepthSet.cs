@@ -21,11 +21,11 @@ namespace RankSystem
 
         private void btnok_Click(object sender, EventArgs e)
         {
+            this.Close();
             if (ChangeColor != null)
             {
                 ChangeColor(this.TopMost);
             }
-            this.Close();
         }
 
         private void InitializeComponent()

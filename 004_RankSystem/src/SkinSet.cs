@@ -45,6 +45,7 @@ namespace RankSystem
             {
                 FrmMain.ParentForm.BackgroundImage = (Bitmap)Properties.Resources.ResourceManager.GetObject(string.Format("skin{0}", skin));
             }
+            this.Close();
         }
     }
 }
