@@ -1,6 +1,7 @@
 #!/bin/bash
 # build.sh        build every project of RankSystem.sln
 # build.sh test   build, then run all tests (under xvfb-run when there is no display)
+# build.sh start  build, then start RankSystem.exe with its stand-ins (under xvfb-run when there is no display)
 set -e
 cd "$(dirname "$0")"
 dotnet build RankSystem.sln -nologo -v q -clp:ErrorsOnly
@@ -14,4 +15,11 @@ case "$1" in
     sed -nE 's/.*Total: ([0-9]+), Errors: ([0-9]+), Failed: ([0-9]+), Skipped: ([0-9]+).*/\1 \2 \3 \4/p' tests/bin/Debug/xunit.log |
       awk '{ printf "%d passed, %d failed\n", $1-$2-$3-$4, $2+$3 }' | tail -1
     exit $rc ;;
+  start)
+    eval "$(stubs/start-internet.sh)"
+    export MONO_IOMAP=all PATH="$PWD/stubs/iexplore:$PATH"
+    if [ -n "$DISPLAY" ]; then
+      exec mono 004_RankSystem/bin/Debug/RankSystem.exe
+    fi
+    exec xvfb-run -a -s "-screen 0 1280x800x24" mono 004_RankSystem/bin/Debug/RankSystem.exe ;;
 esac
