@@ -2,6 +2,7 @@
 # build.sh        build every project of RankSystem.sln
 # build.sh test   build, then run all tests (under xvfb-run when there is no display)
 # build.sh start  build, then start RankSystem.exe with its stand-ins (under xvfb-run when there is no display)
+# build.sh worker [url|cid|shopid]   build, then run the rank worker CMSX/RangkingCMS.exe with the stand-ins
 set -e
 cd "$(dirname "$0")"
 dotnet build RankSystem.sln -nologo -v q -clp:ErrorsOnly
@@ -19,9 +20,13 @@ case "$1" in
     exit $rc ;;
   start)
     eval "$(stubs/start-internet.sh)"
-    export MONO_IOMAP=all PATH="$PWD/stubs/iexplore:$PATH"
+    export http_proxy no_proxy=127.0.0.1,localhost MONO_IOMAP=all PATH="$PWD/stubs/iexplore:$PATH"
     if [ -n "$DISPLAY" ]; then
       exec mono 004_RankSystem/bin/Debug/RankSystem.exe
     fi
     exec xvfb-run -a -s "-screen 0 1280x800x24" mono 004_RankSystem/bin/Debug/RankSystem.exe ;;
+  worker)
+    eval "$(stubs/start-internet.sh)"
+    export http_proxy no_proxy=127.0.0.1,localhost
+    MONO_IOMAP=all exec mono 004_RankSystem/bin/Debug/CMSX/RangkingCMS.exe ${2:+"$2"} ;;
 esac
