@@ -54,6 +54,7 @@ namespace RankSystem
         internal void StartCheck()
         {
             string url = "http://" + UserConfigCache.config.URL + "/";
+            FrmMain.IsCheck = false;
             OnUi(() => lblTitle.Text = "正在检测 " + url);
             string page = GatherClass.GetHttpPage(url, Encoding.GetEncoding("gb2312"));
             bool open = page != "$GetFalse$" && page != "$UrlIsFalse$";
@@ -160,6 +161,7 @@ namespace RankSystem
             inicheck.IniWriteValue(section, "time", DateTime.Now.ToString());
             inicheck.IniWriteValue(section, "score", score.ToString());
             inicheck.IniWriteValue(section, "result", summary);
+            FrmMain.IsCheck = true;
         }
 
         void OnUi(Action action)
