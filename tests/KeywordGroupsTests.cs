@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using CCWin.SkinControl;
+using Company.cube.Library;
+using RankSystem;
+using RankSystem.WebRanking;
+using RankSystem.WMService;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>词组管理 (FrmWebsite) as FrmMain shows it, on the stand-ins' store (demo account 2046).</summary>
+    public class KeywordGroupsTests : IDisposable
+    {
+        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        static readonly UserService Store = new UserService();
+        readonly Form host = new Form { ClientSize = new System.Drawing.Size(1030, 685) };
+        readonly Panel panparent = new Panel { Location = new System.Drawing.Point(0, 110), Size = new System.Drawing.Size(1030, 575) };
+        FrmWebsite form;
+
+        public KeywordGroupsTests()
+        {
+            UserConfigCache.config = new UserConfig { CID = "2046", URL = "www.demo-site.example", CNAME = "示范水箱设备有限公司", SerialNo = "DEMO2046SN" };
+            foreach (string table in new[] { "SeoGroup", "SeoGroupDetail", "SeoRule", "SeoKeyWordsCount" })
+            {
+                Store.ExecuteSql("delete from " + table + " where Cid = 2046", "");
+            }
+            File.Delete(AppDomain.CurrentDomain.BaseDirectory + "Set/www.demo-site.example_keyword.ini");
+            host.Controls.Add(panparent);
+            host.Show();
+            Open();
+        }
+
+        public void Dispose()
+        {
+            host.Dispose();
+        }
+
+        /// <summary>Opens the tab as FrmMain does, a new one each time.</summary>
+        void Open()
+        {
+            form?.Dispose();
+            UnitUtility.ShowSubForm("RankSystem.FrmWebsite", panparent);
+            form = (FrmWebsite)panparent.Controls[0];
+        }
+
+        T F<T>(string name)
+        {
+            return (T)typeof(FrmWebsite).GetField(name, Any).GetValue(form);
+        }
+
+        /// <summary>Runs the action, answering each message box with its accept button (OK); returns "caption:text" of each.</summary>
+        static List<string> Answer(Action action)
+        {
+            var shown = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                    if (box != null)
+                    {
+                        shown.Add(box.Text + ":" + box.GetType().GetProperty("UIAMessage", Any).GetValue(box));
+                        ((IButtonControl)box.AcceptButton).PerformClick();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+
+        List<string> Click(string button)
+        {
+            return Answer(() => F<Button>(button).PerformClick());
+        }
+
+        List<string> Cell(string grid, int column, int row)
+        {
+            return Answer(() => typeof(DataGridView).GetMethod("OnCellClick", Any).Invoke(F<DataGridView>(grid), new object[] { new DataGridViewCellEventArgs(column, row) }));
+        }
+
+        List<string> Add(string text, string box, string button)
+        {
+            F<SkinTextBox>(box).Text = text;
+            return Click(button);
+        }
+
+        string[] Names(string grid)
+        {
+            return F<DataGridView>(grid).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray();
+        }
+
+        [Fact]
+        public void GroupKeywordsAreAddedRenamedAndDeleted()
+        {
+            Assert.Equal(new[] { "消息提示:添加分组成功！" }, Add("华东", "stbCreate", "sbCreate"));
+            Add("苏州", "stbAdd", "sbAdd");
+            Assert.Equal(new[] { "消息提示:添加关键词成功！" }, Add("无锡", "stbAdd", "sbAdd"));
+            Assert.Equal(new[] { "华东(2)" }, Names("sdvQCreate"));
+            Assert.Equal(new[] { "苏州", "无锡" }, Names("sdvQcCreate"));
+
+            var words = F<DataGridView>("sdvQcCreate");
+            Cell("sdvQcCreate", 2, 1);
+            words.EditingControl.Text = "常州";
+            words.EndEdit();
+            Assert.Equal(new[] { "苏州", "常州" }, Store.GetTable("select ContentTitle from SeoGroupDetail where Cid = 2046 order by ID", "").Rows.Cast<DataRow>().Select(r => r[0]));
+
+            Assert.Equal(new[] { "消息提示:确定删除关键词？", "消息提示:删除成功！" }, Cell("sdvQcCreate", 3, 0));
+            Assert.Equal(new[] { "华东(1)" }, Names("sdvQCreate"));
+            Assert.Equal(new[] { "常州" }, Names("sdvQcCreate"));
+        }
+
+        [Fact]
+        public void AddHandlersRefuseEmptyAndForbiddenText()
+        {
+            Assert.Equal(new[] { "消息提示:请选择组别！" }, Add("苏州", "stbAdd", "sbAdd"));
+            Assert.Equal(new[] { "消息提示:请输入组名！" }, Add("", "stbCreate", "sbCreate"));
+            Assert.Equal(new[] { "消息提示:组名不能为空！" }, Add("  ", "stbCreate", "sbCreate"));
+            Add("华东", "stbCreate", "sbCreate");
+            Assert.Equal(new[] { "消息提示:该组名已经存在！" }, Add("华东", "stbCreate", "sbCreate"));
+            Assert.Equal(new[] { "消息提示:请输入关键词！" }, Add("", "stbAdd", "sbAdd"));
+            Assert.Equal(new[] { "消息提示:关键词不能为空！" }, Add("  ", "stbAdd", "sbAdd"));
+            Assert.Equal(new[] { "消息提示:请删除特殊字符！" }, Add("苏州/无锡", "stbAdd", "sbAdd"));
+
+            Click("sbCpc");
+            Add("水箱", "stbCPGroup", "sbCPCreate");
+            Assert.Equal(new[] { "消息提示:请删除特殊字符！" }, Add("<水箱>", "stbCPKeyword", "sbCPccCreate"));
+            Click("sbHzc");
+            Add("尾词", "stbHZCreate", "sbHZCreate");
+            Assert.Equal(new[] { "消息提示:请删除特殊字符！" }, Add("价格+厂家", "stbHZcCreate", "sbHZcCreate"));
+            Assert.Equal(0, Store.GetTable("select * from SeoGroupDetail where Cid = 2046", "").Rows.Count);
+        }
+
+        [Fact]
+        public void SavedRulesLoadBack()
+        {
+            Click("sbGzpz");
+            Assert.True(F<Panel>("spGZ").Visible);
+            Assert.False(F<Panel>("spQzc").Visible);
+            F<SkinTextBox>("stbKeyWordGZ").Text = "[地区-华东]+[产品-水箱]\r\n\r\n不锈钢水箱 维修\r\n";
+            Assert.Equal(new[] { "消息提示:保存成功！" }, Click("sbSave"));
+            Open();
+            Assert.Equal("[地区-华东]+[产品-水箱]\r\n不锈钢水箱 维修\r\n", F<SkinTextBox>("stbKeyWordGZ").Text);
+        }
+
+        [Fact]
+        public void RefreshUploadsTheListBuiltFromTheRules()
+        {
+            Add("华东", "stbCreate", "sbCreate");
+            Add("苏州", "stbAdd", "sbAdd");
+            Add("无锡", "stbAdd", "sbAdd");
+            Click("sbCpc");
+            Add("水箱", "stbCPGroup", "sbCPCreate");
+            Add("不锈钢水箱", "stbCPKeyword", "sbCPccCreate");
+            Click("sbGzpz");
+            F<SkinTextBox>("stbKeyWordGZ").Text = "[地区-华东][产品-水箱]";
+            Click("sbSave");
+            var defaults = new DataTable();
+            defaults.Columns.Add("keyname");
+            defaults.Columns.Add("keytype");
+            defaults.Rows.Add("不锈钢水箱", "1");
+            KeywordClass.KeyWordTable = defaults;
+            F<CheckBox>("chk_zdy").Checked = true;
+
+            Click("sbRefsu");
+            var count = F<Label>("slCount");
+            var watch = Stopwatch.StartNew();
+            while (!count.Text.EndsWith("个") && watch.Elapsed.TotalSeconds < 30)
+            {
+                Application.DoEvents();
+            }
+
+            var service = new RankingService { CredentialSoapHeaderValue = new CredentialSoapHeader { UserID = "2046", Password = Security.EnCrypto("DEMO2046SN") } };
+            DataTable uploaded = (DataTable)new BinaryFormatter().Deserialize(new MemoryStream(service.GetKeyInfo("2046")));
+            Assert.Equal(new[] { "不锈钢水箱", "无锡不锈钢水箱", "苏州不锈钢水箱" }, uploaded.Rows.Cast<DataRow>().Select(r => (string)r["keyname"]).OrderBy(k => k));
+            Assert.Equal("3个", count.Text);
+            while (KeywordClass.KeyWordTable == defaults && watch.Elapsed.TotalSeconds < 30)
+            {
+                Application.DoEvents();
+            }
+            Assert.Equal(3, KeywordClass.KeyWordTable.Rows.Count);
+            Open();
+            Assert.True(F<CheckBox>("chk_zdy").Checked);
+        }
+    }
+}
