@@ -234,6 +234,7 @@ namespace RankSystem
             this.spbOutExcel.Location = new Point(900, 8);
             this.spbOutExcel.Size = new Size(80, 28);
             this.spbOutExcel.Click += new System.EventHandler(this.spbOutExcel_Click);
+            this.panel6.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.panel6.BackColor = Color.Silver;
             this.panel6.Location = new Point(10, 44);
             this.panel6.Size = new Size(986, 1);
