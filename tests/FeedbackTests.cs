@@ -23,10 +23,7 @@ namespace Tests
         public FeedbackTests()
         {
             FrmArea.i = 0;
-            // Under Mono, System.Web's HttpUtility (other tests use it in this AppDomain) swaps in its web
-            // config system, whose appSettings lack Tests.dll.config's; put the client config system back.
-            Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
-            typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { Activator.CreateInstance(client, true) });
+            TestConfig.Use();
         }
 
         public void Dispose()

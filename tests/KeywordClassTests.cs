@@ -22,9 +22,7 @@ namespace Tests
 
         public KeywordClassTests()
         {
-            // as in FeedbackTests: put back the client config system (Tests.dll.config) that Mono's System.Web swaps out
-            Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
-            typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { Activator.CreateInstance(client, true) });
+            TestConfig.Use();
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["StandInDatabase"]));
             Dispose();
             KeywordClass.KeyWordTable = null;

@@ -27,6 +27,7 @@ namespace Tests
 
         public KeywordGroupsTests()
         {
+            TestConfig.Use();
             UserConfigCache.config = new UserConfig { CID = "2046", URL = "www.demo-site.example", CNAME = "示范水箱设备有限公司", SerialNo = "DEMO2046SN" };
             foreach (string table in new[] { "SeoGroup", "SeoGroupDetail", "SeoRule", "SeoKeyWordsCount" })
             {

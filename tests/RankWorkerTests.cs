@@ -17,6 +17,11 @@ namespace Tests
     /// <summary>The rank worker's round as its Main runs it, through the stand-ins (http_proxy set by the test command).</summary>
     public class RankWorkerTests
     {
+        public RankWorkerTests()
+        {
+            TestConfig.Use();
+        }
+
         /// <summary>SearchHelper as Main calls it, then Main's wait for all six fields to leave -1.</summary>
         private static CmsxRanking Rank(CmsxRanking word, string[] urls)
         {

@@ -17,6 +17,11 @@ namespace Tests
         // where FrmMain reads it: ApplicationBase + "Set\\" (no '/' after the base under xunit)
         readonly string iniPath = Directory.CreateDirectory(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "Set").FullName + "/" + Url + ".ini";
 
+        public StartTests()
+        {
+            TestConfig.Use();
+        }
+
         public void Dispose()
         {
             File.Delete(iniPath);

@@ -1,0 +1,25 @@
+using System;
+using System.Configuration;
+using System.Reflection;
+
+namespace Tests
+{
+    /// <summary>
+    /// Under Mono, System.Web (HttpUtility, which the program's code calls) swaps in its web config
+    /// system the first time it runs in the test runner's AppDomain, hiding Tests.dll.config's
+    /// appSettings. Let that swap happen once here, then put the client config system back.
+    /// </summary>
+    static class TestConfig
+    {
+        static TestConfig()
+        {
+            System.Web.HttpUtility.HtmlDecode("&amp;");
+            Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+            typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { Activator.CreateInstance(client, true) });
+        }
+
+        public static void Use()
+        {
+        }
+    }
+}
