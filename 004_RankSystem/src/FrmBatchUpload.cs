@@ -226,7 +226,8 @@ namespace RankSystem
                 int failNum = 0;
                 int susNum = 0;
 
-                foreach (ListViewItem item in listView1.Items)
+                // over a copy: under Mono the item after a removed one is skipped
+                foreach (ListViewItem item in listView1.Items.Cast<ListViewItem>().ToArray())
                 {
                     //进度显示
                     lblMessage.Text = ("文件上传中...(" + (++n) + "/" + iAll + ")");
