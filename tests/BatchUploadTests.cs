@@ -25,6 +25,9 @@ namespace Tests
 
         public BatchUploadTests()
         {
+            // as in FeedbackTests: put back the client config system (Tests.dll.config) that Mono's System.Web swaps out
+            Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+            typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { Activator.CreateInstance(client, true) });
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["StandInDatabase"]));
             UserConfigCache.config = new UserConfig { CID = "2046", URL = "www.demo-site.example", CNAME = "示范水箱设备有限公司", SerialNo = "DEMO2046SN" };
             Directory.CreateDirectory(dir);
