@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
@@ -21,6 +22,7 @@ namespace Tests
 
         public KeywordClassTests()
         {
+            TestConfig.Use();
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["StandInDatabase"]));
             Dispose();
             KeywordClass.KeyWordTable = null;
