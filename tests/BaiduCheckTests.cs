@@ -1,8 +1,5 @@
-using System;
-using System.Configuration;
 using System.Data;
 using System.Net;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using RankSystem.Class;
 using Xunit;
@@ -10,16 +7,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Baidu index checks through the internet stand-in (http_proxy set by the test command).</summary>
-    public class BaiduCheckTests : IDisposable
+    public class BaiduCheckTests
     {
-        // The engine's HttpUtility swaps in System.Web's config system under Mono (see FeedbackTests);
-        // put the client one back so later tests read Tests.dll.config's appSettings.
-        public void Dispose()
-        {
-            Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
-            typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { Activator.CreateInstance(client, true) });
-        }
-
         // Frmbaidu's table (GetLinks, or a reloaded CSV whose columns are all text)
         private static DataTable Links(params string[] urlState)
         {
