@@ -7,10 +7,11 @@ using System.Xml;
 namespace CommonLibrary
 {
     /// <summary>
-    /// Runs XmlSql's commands on an ADO.NET connection for SqlDataAccess and OleDbDataAccess.
-    /// oleDb: positional "?" parameters and SELECT @@IDENTITY; else named ones and SCOPE_IDENTITY().
+    /// Runs XmlSql's commands on an ADO.NET connection for SqlDataAccess, OleDbDataAccess and the
+    /// company-servers stand-in. oleDb: positional "?" parameters and SELECT @@IDENTITY; else named
+    /// ones and SCOPE_IDENTITY(), or identityQuery run after each insert where one is given.
     /// </summary>
-    internal static class XmlSqlRunner
+    public static class XmlSqlRunner
     {
         /// <summary>One table per query of the request, in order, in a DataSet of the given name.</summary>
         public static DataSet Query(DbConnection conn, DbDataAdapter adapter, XmlNode request, string name, bool oleDb)
@@ -25,10 +26,11 @@ namespace CommonLibrary
         }
 
         /// <summary>The children of the request's root in one transaction; any failure rolls back.</summary>
-        public static DbReturnType Post(DbConnection conn, XmlNode request, bool oleDb)
+        public static DbReturnType Post(DbConnection conn, XmlNode request, bool oleDb, string identityQuery = null)
         {
             XmlNode root = request is XmlDocument ? ((XmlDocument)request).DocumentElement : request;
-            conn.Open();
+            if (conn.State != ConnectionState.Open)
+                conn.Open();
             using (DbTransaction tran = conn.BeginTransaction())
             {
                 try
@@ -41,10 +43,10 @@ namespace CommonLibrary
                         XmlSqlCommand c = XmlSql.BuildPost(e, identity);
                         if (!c.IsInsert)
                             Command(conn, tran, c.Text, c, oleDb).ExecuteNonQuery();
-                        else if (oleDb)
+                        else if (oleDb || identityQuery != null)
                         {
-                            Command(conn, tran, c.Text, c, true).ExecuteNonQuery();
-                            identity = Command(conn, tran, "SELECT @@IDENTITY", null, true).ExecuteScalar().ToString();
+                            Command(conn, tran, c.Text, c, oleDb).ExecuteNonQuery();
+                            identity = Command(conn, tran, identityQuery ?? "SELECT @@IDENTITY", null, oleDb).ExecuteScalar().ToString();
                         }
                         else
                             identity = Command(conn, tran, c.Text + "; SELECT SCOPE_IDENTITY()", c, false).ExecuteScalar().ToString();

@@ -86,40 +86,16 @@ namespace Company.cube.Library.ClientServiceT
         /// <summary>The post request's elements in one transaction ("@@" = the last insert's ID); false and nothing kept on a failure.</summary>
         public bool PostServiceData(string command)
         {
-            string cid = Cid;
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(SecurityClass.DecryptString(command));
-            using (SqliteConnection c = StandInStore.Open())
-            using (SqliteTransaction t = c.BeginTransaction())
+            string cid = Cid;
+            foreach (XmlElement e in doc.DocumentElement.SelectNodes("*[@OperateType='1']"))
             {
-                try
-                {
-                    string identity = null;
-                    foreach (XmlNode n in doc.DocumentElement.ChildNodes)
-                    {
-                        if (!(n is XmlElement))
-                        {
-                            continue;
-                        }
-                        XmlElement e = (XmlElement)n;
-                        XmlSqlCommand x = XmlSql.BuildPost(e.GetAttribute("OperateType") == "1" ? Scoped(e, cid) : e, identity);
-                        using (SqliteCommand cmd = Command(c, x))
-                        {
-                            cmd.ExecuteNonQuery();
-                        }
-                        if (x.IsInsert)
-                        {
-                            identity = StandInStore.Scalar(c, "select last_insert_rowid()").ToString();
-                        }
-                    }
-                    t.Commit();
-                    return true;
-                }
-                catch (Exception)
-                {
-                    t.Rollback();
-                    return false;
-                }
+                Scoped(e, cid);
+            }
+            using (SqliteConnection c = StandInStore.Open())
+            {
+                return XmlSqlRunner.Post(c, doc, false, "select last_insert_rowid()") == DbReturnType.Succeed;
             }
         }
 
