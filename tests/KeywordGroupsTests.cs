@@ -119,6 +119,35 @@ namespace Tests
             Assert.Equal(new[] { "常州" }, Names("sdvQcCreate"));
         }
 
+        /// <summary>Area group 华东 with the given cities, then product group 水箱 with 不锈钢水箱.</summary>
+        void AddGroups(params string[] cities)
+        {
+            Add("华东", "stbCreate", "sbCreate");
+            foreach (string city in cities)
+            {
+                Add(city, "stbAdd", "sbAdd");
+            }
+            Click("sbCpc");
+            Add("水箱", "stbCPGroup", "sbCPCreate");
+            Add("不锈钢水箱", "stbCPKeyword", "sbCPccCreate");
+        }
+
+        [Fact]
+        public void GroupsThatHoldKeywordsAreDeletedWithTheirKeywordsInEachTab()
+        {
+            AddGroups("苏州");
+            Click("sbHzc");
+            Add("尾词", "stbHZCreate", "sbHZCreate");
+            Add("价格", "stbHZcCreate", "sbHZcCreate");
+            foreach (string grid in new[] { "sdvQCreate", "sdvCP", "sdvHZ" })
+            {
+                Assert.Equal(new[] { "消息提示:确定删除分组？", "消息提示:分组中存在关键词，是否删除?", "消息提示:删除成功！" }, Cell(grid, 3, 0));
+                Assert.Empty(Names(grid));
+            }
+            Assert.Equal(0, Store.GetTable("select * from SeoGroup where Cid = 2046", "").Rows.Count);
+            Assert.Equal(0, Store.GetTable("select * from SeoGroupDetail where Cid = 2046", "").Rows.Count);
+        }
+
         [Fact]
         public void AddHandlersRefuseEmptyAndForbiddenText()
         {
@@ -152,44 +181,43 @@ namespace Tests
             Assert.Equal("[地区-华东]+[产品-水箱]\r\n不锈钢水箱 维修\r\n", F<SkinTextBox>("stbKeyWordGZ").Text);
         }
 
-        [Fact]
-        public void RefreshUploadsTheListBuiltFromTheRules()
+        /// <summary>Clicks 刷新关键词, waits for its count and the list it then downloads; returns the uploaded key names.</summary>
+        string[] Refresh()
         {
-            Add("华东", "stbCreate", "sbCreate");
-            Add("苏州", "stbAdd", "sbAdd");
-            Add("无锡", "stbAdd", "sbAdd");
-            Click("sbCpc");
-            Add("水箱", "stbCPGroup", "sbCPCreate");
-            Add("不锈钢水箱", "stbCPKeyword", "sbCPccCreate");
+            DataTable before = KeywordClass.KeyWordTable;
+            Click("sbRefsu");
+            var watch = Stopwatch.StartNew();
+            while ((!F<Label>("slCount").Text.EndsWith("个") || KeywordClass.KeyWordTable == before) && watch.Elapsed.TotalSeconds < 60)
+            {
+                Application.DoEvents();
+            }
+            var service = new RankingService { CredentialSoapHeaderValue = new CredentialSoapHeader { UserID = "2046", Password = Security.EnCrypto("DEMO2046SN") } };
+            DataTable uploaded = (DataTable)new BinaryFormatter().Deserialize(new MemoryStream(service.GetKeyInfo("2046")));
+            Assert.Equal(uploaded.Rows.Count + "个", F<Label>("slCount").Text);
+            return uploaded.Rows.Cast<DataRow>().Select(r => (string)r["keyname"]).OrderBy(k => k).ToArray();
+        }
+
+        [Fact]
+        public void RefreshUploadsTheRulesWordsOverTheDefaultKeywordsOnly()
+        {
+            AddGroups("南京", "无锡");
             Click("sbGzpz");
             F<SkinTextBox>("stbKeyWordGZ").Text = "[地区-华东][产品-水箱]";
             Click("sbSave");
-            var defaults = new DataTable();
-            defaults.Columns.Add("keyname");
-            defaults.Columns.Add("keytype");
-            defaults.Rows.Add("不锈钢水箱", "1");
-            KeywordClass.KeyWordTable = defaults;
+            string[] defaults = form.GetMoKeyWordsAll().Rows.Cast<DataRow>().Select(r => ((string)r["keyname"]).Replace(" ", "")).Distinct().OrderBy(k => k).ToArray();
+            Assert.NotEmpty(defaults);
+            Assert.DoesNotContain(defaults, k => k.Contains("南京"));
             F<CheckBox>("chk_zdy").Checked = true;
+            Assert.Equal(defaults.Union(new[] { "无锡不锈钢水箱", "南京不锈钢水箱" }).OrderBy(k => k), Refresh());
 
-            Click("sbRefsu");
-            var count = F<Label>("slCount");
-            var watch = Stopwatch.StartNew();
-            while (!count.Text.EndsWith("个") && watch.Elapsed.TotalSeconds < 30)
-            {
-                Application.DoEvents();
-            }
+            Click("sbQzc");
+            Cell("sdvQcCreate", 3, 0);
+            Assert.Equal(defaults.Union(new[] { "无锡不锈钢水箱" }).OrderBy(k => k), Refresh());
 
-            var service = new RankingService { CredentialSoapHeaderValue = new CredentialSoapHeader { UserID = "2046", Password = Security.EnCrypto("DEMO2046SN") } };
-            DataTable uploaded = (DataTable)new BinaryFormatter().Deserialize(new MemoryStream(service.GetKeyInfo("2046")));
-            Assert.Equal(new[] { "不锈钢水箱", "无锡不锈钢水箱", "苏州不锈钢水箱" }, uploaded.Rows.Cast<DataRow>().Select(r => (string)r["keyname"]).OrderBy(k => k));
-            Assert.Equal("3个", count.Text);
-            while (KeywordClass.KeyWordTable == defaults && watch.Elapsed.TotalSeconds < 30)
-            {
-                Application.DoEvents();
-            }
-            Assert.Equal(3, KeywordClass.KeyWordTable.Rows.Count);
+            F<CheckBox>("chk_zdy").Checked = false;
+            Assert.Equal(defaults, Refresh());
             Open();
-            Assert.True(F<CheckBox>("chk_zdy").Checked);
+            Assert.False(F<CheckBox>("chk_zdy").Checked);
         }
     }
 }

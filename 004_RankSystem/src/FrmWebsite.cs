@@ -2598,11 +2598,6 @@ namespace RankSystem
         /// </summary>
         public DataTable GetMoKeyWordsAll()
         {
-            DataTable table = KeywordClass.KeyWordTable;
-            if (table != null && table.Rows.Count > 0)
-            {
-                return table.Copy();
-            }
             return GenerateKey.BindFixData(null, user.CID, user.URL, Company.cube.Library.Security.EnCrypto(user.SerialNo).Replace(" ", "+"), pb, bs, CityTable);
         }
 

@@ -12,7 +12,7 @@ namespace RankSystem.WMService
         /// <summary>T-SQL's "delete X where …" becomes SQLite's "delete from X where …".</summary>
         private static string Adapt(string sql)
         {
-            return Regex.Replace(sql, @"^(\s*delete)\s+(?!from\s)", "$1 from ", RegexOptions.IgnoreCase);
+            return Regex.Replace(sql, @"^(\s*delete)(?>\s+)(?!from\s)", "$1 from ", RegexOptions.IgnoreCase);
         }
 
         public DataSet GetDataSet(string sql, string connection)
