@@ -43,14 +43,15 @@ namespace RankSystem
         /// </summary>
         private void btncheck_Click(object sender, EventArgs e)
         {
-            // FrmMain subscribes each time it opens this form, so one press starts one check
+            // FrmMain subscribes each time it opens this form, so one press starts one check.
+            // This form closes first: closing brings another open screen forward, and the new check must be in front.
             ChangeFormColor handler = ChangeColor;
             ChangeColor = null;
+            this.Close();
             if (handler != null)
             {
                 handler(this.TopMost);
             }
-            this.Close();
         }
 
         private void InitializeComponent()

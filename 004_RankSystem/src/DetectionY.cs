@@ -184,7 +184,7 @@ namespace RankSystem
             this.dgvItems = new DataGridView();
             this.panTop.BackColor = System.Drawing.Color.White;
             this.panTop.Dock = DockStyle.Top;
-            this.panTop.Height = 60;
+            this.panTop.Size = new System.Drawing.Size(800, 60);
             this.panTop.Controls.Add(this.lblTitle);
             this.panTop.Controls.Add(this.btnStop);
             this.lblTitle.AutoSize = true;
