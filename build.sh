@@ -24,7 +24,7 @@ case "$1" in
     if [ -n "$DISPLAY" ]; then
       exec mono 004_RankSystem/bin/Debug/RankSystem.exe
     fi
-    exec xvfb-run -a -s "-screen 0 1280x800x24" mono 004_RankSystem/bin/Debug/RankSystem.exe ;;
+    exec xvfb-run -a -s "-screen 0 1280x1024x24" mono 004_RankSystem/bin/Debug/RankSystem.exe ;;
   worker)
     eval "$(stubs/start-internet.sh)"
     export http_proxy no_proxy=127.0.0.1,localhost

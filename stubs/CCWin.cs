@@ -37,7 +37,7 @@ namespace CCWin
         public CmSysButton SysButton { get; }
     }
 
-    /// <summary>A form that shows its SysButtonItems as buttons in the title area.</summary>
+    /// <summary>A form that shows its SysButtonItems as buttons in the title area, and a close box of CloseBoxSize at its right end.</summary>
     public class CCSkinMain : Form
     {
         public delegate void SysBottomEventHandler(object sender, SysButtonEventArgs e);
@@ -92,6 +92,15 @@ namespace CCWin
                 this.Controls.Add(button);
                 button.BringToFront();
             }
+            Button closeBox = new Button();
+            closeBox.Size = this.CloseBoxSize;
+            closeBox.Location = new Point(this.ClientSize.Width - closeBox.Width, 0);
+            closeBox.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            closeBox.Text = "×";
+            closeBox.Click += (s, a) => this.Close();
+            tip.SetToolTip(closeBox, "关闭");
+            this.Controls.Add(closeBox);
+            closeBox.BringToFront();
             base.OnLoad(e);
         }
 

@@ -39,7 +39,7 @@ namespace CefSharp.WinForms
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            TextRenderer.DrawText(e.Graphics, this.Text, this.Font, new Point(4, 4), this.ForeColor);
+            TextRenderer.DrawText(e.Graphics, this.Text, this.Font, new Point(4, 4), this.ForeColor, TextFormatFlags.NoPrefix);
             base.OnPaint(e);
         }
     }
