@@ -194,6 +194,7 @@ namespace Tests
             var service = new RankingService { CredentialSoapHeaderValue = new CredentialSoapHeader { UserID = "2046", Password = Security.EnCrypto("DEMO2046SN") } };
             DataTable uploaded = (DataTable)new BinaryFormatter().Deserialize(new MemoryStream(service.GetKeyInfo("2046")));
             Assert.Equal(uploaded.Rows.Count + "个", F<Label>("slCount").Text);
+            Assert.Equal(uploaded.Rows.Count, KeywordClass.KeyWordTable.Rows.Count);
             return uploaded.Rows.Cast<DataRow>().Select(r => (string)r["keyname"]).OrderBy(k => k).ToArray();
         }
 
