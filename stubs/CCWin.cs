@@ -372,6 +372,16 @@ namespace CCWin.SkinControl
             return new ValueRows(this);
         }
 
+        /// <summary>Ends the edit before it takes the new cell (Mono takes the cell first, so a CellEndEdit handler that rebuilds the rows leaves it outside the grid).</summary>
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            if (IsCurrentCellInEditMode && !EndEdit())
+            {
+                return false;
+            }
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+        }
+
         /// <summary>Rows.Add(values) fills the row before adding it, as on .NET (Mono fills it after the RowsAdded/SelectionChanged events).</summary>
         private class ValueRows : DataGridViewRowCollection
         {

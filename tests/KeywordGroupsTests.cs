@@ -119,6 +119,28 @@ namespace Tests
             Assert.Equal(new[] { "常州" }, Names("sdvQcCreate"));
         }
 
+        /// <summary>Types the text in the grid's edit box and presses Enter there, as the message loop hands the key on.</summary>
+        List<string> Enter(string grid, string text)
+        {
+            Control box = F<DataGridView>(grid).EditingControl;
+            box.Text = text;
+            Message key = Message.Create(box.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);
+            return Answer(() => box.PreProcessMessage(ref key));
+        }
+
+        [Fact]
+        public void AnEmptyRenameEndedWithEnterShowsTheStoredNamesAgain()
+        {
+            Add("华东", "stbCreate", "sbCreate");
+            Add("华南", "stbCreate", "sbCreate");
+            Cell("sdvQCreate", 2, 0);
+            Assert.Equal(new[] { "消息提示:不能为空！" }, Enter("sdvQCreate", ""));
+            Assert.Equal(new[] { "华东(0)", "华南(0)" }, Names("sdvQCreate"));
+            Cell("sdvQCreate", 2, 0);
+            Enter("sdvQCreate", "华北");
+            Assert.Equal(new[] { "华北", "华南" }, Store.GetTable("select GroupTitle from SeoGroup where Cid = 2046 order by ID", "").Rows.Cast<DataRow>().Select(r => r[0]));
+        }
+
         /// <summary>Area group 华东 with the given cities, then product group 水箱 with 不锈钢水箱.</summary>
         void AddGroups(params string[] cities)
         {
