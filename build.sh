@@ -8,7 +8,7 @@ cd "$(dirname "$0")"
 dotnet build RankSystem.sln -nologo -v q -clp:ErrorsOnly
 case "$1" in
   test)
-    eval "$(stubs/start-internet.sh)"
+    eval "$(stubs/start-internet.sh tests/bin/Debug/standin-tests.db)"
     export http_proxy no_proxy=127.0.0.1,localhost
     RUNNER=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
     XVFB=; [ -z "$DISPLAY" ] && XVFB="xvfb-run -a"
@@ -19,7 +19,7 @@ case "$1" in
       awk '{ printf "%d passed, %d failed\n", $1-$2-$3-$4, $2+$3 }' | tail -1
     exit $rc ;;
   start)
-    eval "$(stubs/start-internet.sh)"
+    eval "$(stubs/start-internet.sh 004_RankSystem/bin/Debug/standin.db)"
     export http_proxy no_proxy=127.0.0.1,localhost MONO_IOMAP=all PATH="$PWD/stubs/iexplore:$PATH"
     if [ -n "$DISPLAY" ]; then
       exec mono 004_RankSystem/bin/Debug/RankSystem.exe

@@ -1,7 +1,8 @@
 #!/bin/bash
 # Starts the internet stand-in (stubs/internet/proxy.py) on a free loopback port in the
 # background, or reuses the running one, and prints `export http_proxy=...`:
-#   eval "$(stubs/start-internet.sh)"
+#   eval "$(stubs/start-internet.sh [store.db])"
+# With a store, it also runs the SQL Server stand-in (stubs/sqlserver) on 127.0.0.1:3433 for it.
 # First start makes the CA (openssl) and adds it to Mono's user store (cert-sync --user).
 set -e
 HERE="$(cd "$(dirname "$0")" && pwd)"
@@ -14,6 +15,18 @@ if [ -z "$pid" ] || ! grep -qs smtp-standin.py "/proc/$pid/cmdline"; then
     echo $! >"$WORK/smtp.pid"
     for i in $(seq 50); do grep -qs "SMTP stand-in on" "$WORK/smtp.log" && break; sleep 0.1; done
     grep -qs "SMTP stand-in on" "$WORK/smtp.log" || echo "SMTP stand-in did not start, see $WORK/smtp.log" >&2
+fi
+# the SQL Server stand-in for the upload history (stubs/sqlserver) on the given store, restarted for another
+if [ -n "$1" ]; then
+    store="$(realpath -m "$1")"
+    pid=$(cat "$WORK/sqlserver.pid" 2>/dev/null || true)
+    if [ -z "$pid" ] || ! grep -qs tds-standin.py "/proc/$pid/cmdline" || ! grep -qsF "$store" "/proc/$pid/cmdline"; then
+        [ -n "$pid" ] && grep -qs tds-standin.py "/proc/$pid/cmdline" && kill "$pid" && sleep 0.2
+        setsid nohup python3 "$HERE/sqlserver/tds-standin.py" "$store" >"$WORK/sqlserver.log" 2>&1 </dev/null &
+        echo $! >"$WORK/sqlserver.pid"
+        for i in $(seq 50); do grep -qs "SQL Server stand-in on" "$WORK/sqlserver.log" && break; sleep 0.1; done
+        grep -qs "SQL Server stand-in on" "$WORK/sqlserver.log" || echo "SQL Server stand-in did not start, see $WORK/sqlserver.log" >&2
+    fi
 fi
 pid=$(cat "$WORK/internet.pid" 2>/dev/null || true)
 if [ -n "$pid" ] && grep -qs proxy.py "/proc/$pid/cmdline" && [ -s "$WORK/internet.port" ]; then

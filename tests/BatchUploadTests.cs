@@ -57,7 +57,7 @@ namespace Tests
             Combo("fenlei1").SelectedIndex = 1;
         }
 
-        /// <summary>Lists PNG files as btn_xzwj_Click does, then runs btn_sc_Click's loop over PostData.</summary>
+        /// <summary>Lists PNG files as btn_xzwj_Click does, then presses 上传 (btn_sc_Click).</summary>
         void Upload(params string[] titles)
         {
             Field("template").SetValue(form, dir + Path.DirectorySeparatorChar);
@@ -69,10 +69,7 @@ namespace Tests
                 }
                 List.Items.Add(t + ".png --  未上传");
             }
-            foreach (ListViewItem item in List.Items.Cast<ListViewItem>().ToList())
-            {
-                form.PostData(item);
-            }
+            typeof(FrmBatchUpload).GetMethod("btn_sc_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
         [Fact]
@@ -103,6 +100,23 @@ namespace Tests
             Upload("水箱液位计");
             Assert.Equal("水箱液位计.png --  上传失败", Assert.Single(List.Items.Cast<ListViewItem>()).Text);
             Assert.Equal(2, Store.GetSHSLInt("select count(*) from Products", null));
+        }
+
+        [Fact]
+        public void UploadsOfOneDayAddUpInOneHistoryRowThatTheHistoryLists()
+        {
+            Open();
+            Upload("不锈钢圆形水箱", "方形水箱盖");
+            UserConfigCache.config.SerialNo = "WRONG";
+            Upload("水箱液位计");
+            Assert.Equal("共上传1个文件，成功0个，失败1个。", ((Label)Field("lblMessage").GetValue(form)).Text);
+            string today = DateTime.Now.ToShortDateString();
+            Assert.Equal(new[] { today + " 3 2 1 www.demo-site.example" }, Rows(Store.GetTable("select uploaddate, uploadsum, uploadsuss, uploadfail, userurl from uploadhistory", null)));
+            using (FrmUploadHis his = new FrmUploadHis())
+            {
+                his.Show();
+                Assert.Equal(new[] { today + " 3 2 1" }, Rows((DataTable)((DataGridView)his.Controls[0]).DataSource));
+            }
         }
 
         [Fact]

@@ -243,7 +243,7 @@ namespace RankSystem
                 {
                     lblMessage.Text = "共上传" + iAll.ToString() + "个文件，全部上传成功!";
                     failNum = 0;
-                    susNum = 0;
+                    susNum = iAll;
                     btn_qk1.Visible = false;
                     btn_qk2.Visible = true;
                 }
@@ -258,6 +258,7 @@ namespace RankSystem
 
                 //记录上传历史
                 string strConn = "Server = sqlserver.example, 3433; Pwd=YOUR_PASSWORD;UID=YOUR_USER;Database=cms_db;Max Pool Size = 512";
+                strConn = System.Configuration.ConfigurationManager.AppSettings["UploadHistoryConnection"] ?? strConn;
                 SqlConnection conn = new SqlConnection(strConn);
                 conn.Open();
                 // Short date in the current culture. Together with userurl it keys one history row
