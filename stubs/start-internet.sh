@@ -8,24 +8,27 @@ set -e
 HERE="$(cd "$(dirname "$0")" && pwd)"
 WORK=~/.ranksystem-standin
 mkdir -p "$WORK"
+# standin NAME SCRIPT [ARG]: starts a python3 stand-in in the background (pid in NAME.pid, output in
+# NAME.log) and waits for the line it prints when it listens
+standin() {
+    setsid nohup python3 "$HERE/$2" ${3:+"$3"} >"$WORK/$1.log" 2>&1 </dev/null &
+    echo $! >"$WORK/$1.pid"
+    for i in $(seq 50); do grep -qs "stand-in on" "$WORK/$1.log" && break; sleep 0.1; done
+    grep -qs "stand-in on" "$WORK/$1.log" || echo "$1 stand-in did not start, see $WORK/$1.log" >&2
+}
 # the SMTP stand-in for the feedback form (stubs/smtp) on 127.0.0.1:25, unless it runs
 pid=$(cat "$WORK/smtp.pid" 2>/dev/null || true)
 if [ -z "$pid" ] || ! grep -qs smtp-standin.py "/proc/$pid/cmdline"; then
-    setsid nohup python3 "$HERE/smtp/smtp-standin.py" >"$WORK/smtp.log" 2>&1 </dev/null &
-    echo $! >"$WORK/smtp.pid"
-    for i in $(seq 50); do grep -qs "SMTP stand-in on" "$WORK/smtp.log" && break; sleep 0.1; done
-    grep -qs "SMTP stand-in on" "$WORK/smtp.log" || echo "SMTP stand-in did not start, see $WORK/smtp.log" >&2
+    standin smtp smtp/smtp-standin.py
 fi
 # the SQL Server stand-in for the upload history (stubs/sqlserver) on the given store, restarted for another
 if [ -n "$1" ]; then
     store="$(realpath -m "$1")"
     pid=$(cat "$WORK/sqlserver.pid" 2>/dev/null || true)
-    if [ -z "$pid" ] || ! grep -qs tds-standin.py "/proc/$pid/cmdline" || ! grep -qsF "$store" "/proc/$pid/cmdline"; then
-        [ -n "$pid" ] && grep -qs tds-standin.py "/proc/$pid/cmdline" && kill "$pid" && sleep 0.2
-        setsid nohup python3 "$HERE/sqlserver/tds-standin.py" "$store" >"$WORK/sqlserver.log" 2>&1 </dev/null &
-        echo $! >"$WORK/sqlserver.pid"
-        for i in $(seq 50); do grep -qs "SQL Server stand-in on" "$WORK/sqlserver.log" && break; sleep 0.1; done
-        grep -qs "SQL Server stand-in on" "$WORK/sqlserver.log" || echo "SQL Server stand-in did not start, see $WORK/sqlserver.log" >&2
+    grep -qs tds-standin.py "/proc/$pid/cmdline" || pid=
+    if [ -z "$pid" ] || ! grep -qsF "$store" "/proc/$pid/cmdline"; then
+        [ -n "$pid" ] && kill "$pid" && sleep 0.2
+        standin sqlserver sqlserver/tds-standin.py "$store"
     fi
 fi
 pid=$(cat "$WORK/internet.pid" 2>/dev/null || true)
