@@ -55,6 +55,21 @@ namespace Tests
             // an unknown group keeps its placeholder; a rule with none passes through
             Assert.Equal(new[] { "[产品-无]价格", "[产品-无]厂家" }, Expand("[产品-无][后缀-尾词]", false));
             Assert.Equal(new[] { "水箱 维修" }, Expand("水箱+维修", true));
+            Assert.Equal(new[] { "北京 维修", "上 海 维修" }, Expand("[地区-城市]+维修", true));
+        }
+
+        [Fact]
+        public void CountAndListTakeAnApostropheAndASpacedPlaceholder()
+        {
+            var cw = new CubeWords();
+            var groups = Groups(1, "1", "城市", 3, "3", "尾词");
+            var details = Details(1, "北京", 3, "men's", 3, "价格");
+            DataTable area = cw.TableReset("1", groups, details, false), pro = cw.TableReset("2", groups, details, false), behind = cw.TableReset("3", groups, details, false);
+            var existing = new DataTable();
+            existing.Columns.Add("keyname");
+            existing.Rows.Add("北京价格");
+            Assert.Equal(1, cw.KeyWordNum(area, pro, behind, "[地区 - 城市][后缀-尾词]", 0, existing));
+            Assert.Equal("北京men's\n", cw.KeyWordList(area, pro, behind, "[地区-城市][后缀-尾词]", "", existing));
         }
     }
 }

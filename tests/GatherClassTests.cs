@@ -27,6 +27,16 @@ namespace Tests
             Assert.Equal(new object[] { "a", "b" }, GatherClass.GetArray(page, "<li>", "</li>", false, false).ToArray());
             Assert.Equal(new object[] { "<li>a</li>", "<li>b</li>" }, GatherClass.GetArray(page, "<li>", "</li>", true, true).ToArray());
             Assert.Equal(new object[] { "$StartFalse$" }, GatherClass.GetArray(page, "<p>", "</li>", false, false).ToArray());
+            Assert.Equal(new object[] { "a", "b" }, GatherClass.GetArray("f(a) g(b)", "(", ")", false, false).ToArray());
+        }
+
+        [Fact]
+        public void DefiniteUrlResolvesShortRelativeHostAndSecureLinks()
+        {
+            Assert.Equal("http://www.demo-site.example/a.htm", GatherClass.DefiniteUrl("a.htm", "http://www.demo-site.example/"));
+            Assert.Equal("http://www.demo-site.example/a", GatherClass.DefiniteUrl("../a", "http://www.demo-site.example/news/"));
+            Assert.Equal("https://www.demo-site.example/p.html", GatherClass.DefiniteUrl("/p.html", "https://www.demo-site.example/"));
+            Assert.Equal("http://www.other.example/a.html", GatherClass.DefiniteUrl("www.other.example/a.html", "http://www.demo-site.example/"));
         }
     }
 }

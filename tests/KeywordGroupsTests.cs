@@ -141,6 +141,28 @@ namespace Tests
             Assert.Equal(new[] { "华北", "华南" }, Store.GetTable("select GroupTitle from SeoGroup where Cid = 2046 order by ID", "").Rows.Cast<DataRow>().Select(r => r[0]));
         }
 
+        [Fact]
+        public void NamesWithBracketsKeepThemWhenEditedAndCountedInEachTab()
+        {
+            foreach (string[] tab in new[]
+            {
+                new[] { "sbQzc", "stbCreate", "sbCreate", "sdvQCreate", "stbAdd", "sbAdd" },
+                new[] { "sbCpc", "stbCPGroup", "sbCPCreate", "sdvCP", "stbCPKeyword", "sbCPccCreate" },
+                new[] { "sbHzc", "stbHZCreate", "sbHZCreate", "sdvHZ", "stbHZcCreate", "sbHZcCreate" },
+            })
+            {
+                Click(tab[0]);
+                Add("华东(沪)", tab[1], tab[2]);
+                Cell(tab[3], 2, 0);
+                Assert.Equal("华东(沪)", F<DataGridView>(tab[3]).EditingControl.Text);
+                Enter(tab[3], "华东(苏)");
+                Assert.Equal(new[] { "华东(苏)(0)" }, Names(tab[3]));
+                Add("苏州", tab[4], tab[5]);
+                Assert.Equal(new[] { "华东(苏)(1)" }, Names(tab[3]));
+            }
+            Assert.Equal(new[] { "华东(苏)", "华东(苏)", "华东(苏)" }, Store.GetTable("select GroupTitle from SeoGroup where Cid = 2046 order by ID", "").Rows.Cast<DataRow>().Select(r => r[0]));
+        }
+
         /// <summary>Area group 华东 with the given cities, then product group 水箱 with 不锈钢水箱.</summary>
         void AddGroups(params string[] cities)
         {
@@ -223,7 +245,7 @@ namespace Tests
         [Fact]
         public void RefreshUploadsTheRulesWordsOverTheDefaultKeywordsOnly()
         {
-            AddGroups("南京", "无锡");
+            AddGroups("南京", "无锡", "Xi'an");
             Click("sbGzpz");
             F<SkinTextBox>("stbKeyWordGZ").Text = "[地区-华东][产品-水箱]";
             Click("sbSave");
@@ -231,11 +253,11 @@ namespace Tests
             Assert.NotEmpty(defaults);
             Assert.DoesNotContain(defaults, k => k.Contains("南京"));
             F<CheckBox>("chk_zdy").Checked = true;
-            Assert.Equal(defaults.Union(new[] { "无锡不锈钢水箱", "南京不锈钢水箱" }).OrderBy(k => k), Refresh());
+            Assert.Equal(defaults.Union(new[] { "无锡不锈钢水箱", "南京不锈钢水箱", "Xi'an不锈钢水箱" }).OrderBy(k => k), Refresh());
 
             Click("sbQzc");
             Cell("sdvQcCreate", 3, 0);
-            Assert.Equal(defaults.Union(new[] { "无锡不锈钢水箱" }).OrderBy(k => k), Refresh());
+            Assert.Equal(defaults.Union(new[] { "无锡不锈钢水箱", "Xi'an不锈钢水箱" }).OrderBy(k => k), Refresh());
 
             F<CheckBox>("chk_zdy").Checked = false;
             Assert.Equal(defaults, Refresh());

@@ -19,6 +19,17 @@ namespace Tests
         }
 
         [Fact]
+        public void KeyIsMatchedOnlyAtThePairStartAndNoPairsReadAsEmptyLists()
+        {
+            var m = new MessageInfo(":", ";", "result:score low;score:72;");
+            Assert.Equal("72", m.GetValue("score"));
+            Assert.Equal("", m.GetValue("core"));
+            var empty = new MessageInfo(":", ";");
+            Assert.Empty(empty.Values);
+            Assert.Empty(empty.Keys);
+        }
+
+        [Fact]
         public void DuplicateKeyIsRefused()
         {
             var m = new MessageInfo("=", ";");

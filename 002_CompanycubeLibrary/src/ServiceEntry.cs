@@ -53,7 +53,7 @@ namespace Company.cube.Library
             DataSet ds = new DataSet();
             using (MemoryStream ms = new MemoryStream(data))
             {
-                ds.Tables.Add((DataTable)new BinaryFormatter().Deserialize(ms));
+                ds.Tables.Add((DataTable)new BinaryFormatter { Binder = new DataTableBinder() }.Deserialize(ms));
             }
             return ds;
         }

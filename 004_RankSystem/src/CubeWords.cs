@@ -118,7 +118,7 @@ namespace RankSystem
 
                     // The lookup is an exact GroupTitle match. When isfor is false, the captured
                     // name is compared with its spaces removed.
-                    DataRow[] dr = dbarea.Select("GroupTitle='" + key_group + "'");
+                    DataRow[] dr = dbarea.Select("GroupTitle='" + key_group.Replace("'", "''") + "'");
                     if (dr.Length != 0)
                     {
                         for (int i = 0; i < dr.Length; i++)
@@ -170,7 +170,7 @@ namespace RankSystem
                             key_group = (match.Result("$1").Trim().Replace(" ", ""));
                         }
 
-                        DataRow[] dr = dbpro.Select("GroupTitle='" + key_group + "'");
+                        DataRow[] dr = dbpro.Select("GroupTitle='" + key_group.Replace("'", "''") + "'");
                         if (dr.Length != 0)
                         {
                             for (int j = 0; j < dr.Length; j++)
@@ -218,7 +218,7 @@ namespace RankSystem
                     DataRow tmpdrtwo = ds.Tables[1].NewRow();
                     if (isfor)
                     {
-                        tmpdrtwo["TitlePro"] = ds.Tables[0].Rows[i]["TitleArea"].ToString().Replace(" ", ""); ;
+                        tmpdrtwo["TitlePro"] = ds.Tables[0].Rows[i]["TitleArea"].ToString(); ;
                     }
                     else
                     {
@@ -249,7 +249,7 @@ namespace RankSystem
                             key_group = (match.Result("$1").Trim().Replace(" ", ""));
                         }
 
-                        DataRow[] dr = dbbehind.Select("GroupTitle='" + key_group + "'");
+                        DataRow[] dr = dbbehind.Select("GroupTitle='" + key_group.Replace("'", "''") + "'");
                         if (dr.Length != 0)
                         {
                             for (int i = 0; i < dr.Length; i++)
@@ -351,13 +351,13 @@ namespace RankSystem
                 foreach (Match match in matches)
                 {
                     string key_group = (match.Result("$1").Trim().Replace(" ", ""));
-                    DataRow[] dr = dbarea.Select("GroupTitle='" + key_group + "'");
+                    DataRow[] dr = dbarea.Select("GroupTitle='" + key_group.Replace("'", "''") + "'");
                     if (dr.Length != 0)
                     {
                         for (int i = 0; i < dr.Length; i++)
                         {
                             DataRow tmpdrone = ds.Tables[0].NewRow();
-                            tmpdrone["TitleArea"] = title.Replace(match.Value, dr[i]["ContentTitle"].ToString().Replace(" ", "")); ;
+                            tmpdrone["TitleArea"] = title.Replace(" ", "").Replace(match.Value, dr[i]["ContentTitle"].ToString().Replace(" ", "")); ;
                             ds.Tables[0].Rows.Add(tmpdrone);
                         }
                     }
@@ -388,7 +388,7 @@ namespace RankSystem
                     foreach (Match match in matchone)
                     {
                         string key_group = (match.Result("$1").Trim().Replace(" ", ""));
-                        DataRow[] dr = dbpro.Select("GroupTitle='" + key_group + "'");
+                        DataRow[] dr = dbpro.Select("GroupTitle='" + key_group.Replace("'", "''") + "'");
                         if (dr.Length != 0)
                         {
                             for (int j = 0; j < dr.Length; j++)
@@ -426,7 +426,7 @@ namespace RankSystem
                     {
                         string key_group = (match.Result("$1").Trim().Replace(" ", ""));
 
-                        DataRow[] dr = dbbehind.Select("GroupTitle='" + key_group + "'");
+                        DataRow[] dr = dbbehind.Select("GroupTitle='" + key_group.Replace("'", "''") + "'");
                         if (dr.Length != 0)
                         {
                             for (int i = 0; i < dr.Length; i++)
@@ -435,7 +435,7 @@ namespace RankSystem
                                 // Before the lookup, spaces, "+" and line breaks are removed from
                                 // the candidate. It therefore matches only keynames stored in that
                                 // same form.
-                                DataRow[] filerow = keywprddata.Select("keyname='" + (title_behind.Replace(match.Value, dr[i]["ContentTitle"].ToString().Replace("\r", "").Replace("\n", "")).Replace("+", "").Replace(" ", "")) + "'");
+                                DataRow[] filerow = keywprddata.Select("keyname='" + (title_behind.Replace(match.Value, dr[i]["ContentTitle"].ToString().Replace("\r", "").Replace("\n", "")).Replace("+", "").Replace(" ", "")).Replace("'", "''") + "'");
 
                                 // A keyword that already exists skips the increment.
                                 if (filerow.Length != 0) { continue; }
@@ -447,7 +447,7 @@ namespace RankSystem
                         {
                             // For an unknown suffix group, the row text is looked up as one
                             // keyword and counted if new.
-                            DataRow[] filerow = keywprddata.Select("keyname='" + (ds.Tables[1].Rows[j]["TitlePro"].ToString().Replace(" ", "").Replace("+", "").Replace("\r", "").Replace("\n", "")) + "'");
+                            DataRow[] filerow = keywprddata.Select("keyname='" + (ds.Tables[1].Rows[j]["TitlePro"].ToString().Replace(" ", "").Replace("+", "").Replace("\r", "").Replace("\n", "")).Replace("'", "''") + "'");
 
                             if (filerow.Length != 0) { continue; }
                             num++;
@@ -456,7 +456,7 @@ namespace RankSystem
                 }
                 else
                 {
-                    DataRow[] filerow = keywprddata.Select("keyname='" + (ds.Tables[1].Rows[j]["TitlePro"].ToString().Replace(" ", "").Replace("+", "").Replace("\r", "").Replace("\n", "")) + "'");
+                    DataRow[] filerow = keywprddata.Select("keyname='" + (ds.Tables[1].Rows[j]["TitlePro"].ToString().Replace(" ", "").Replace("+", "").Replace("\r", "").Replace("\n", "")).Replace("'", "''") + "'");
                     if (filerow.Length != 0) { continue; }
                     num++;
                 }
@@ -497,7 +497,7 @@ namespace RankSystem
                 foreach (Match match in matches)
                 {
                     string key_group = (match.Result("$1").Trim().Replace(" ", ""));
-                    DataRow[] dr = dbarea.Select("GroupTitle='" + key_group + "'");
+                    DataRow[] dr = dbarea.Select("GroupTitle='" + key_group.Replace("'", "''") + "'");
                     if (dr.Length != 0)
                     {
                         for (int i = 0; i < dr.Length; i++)
@@ -536,7 +536,7 @@ namespace RankSystem
                     foreach (Match match in matchone)
                     {
                         string key_group = (match.Result("$1").Trim().Replace(" ", ""));
-                        DataRow[] dr = dbpro.Select("GroupTitle='" + key_group + "'");
+                        DataRow[] dr = dbpro.Select("GroupTitle='" + key_group.Replace("'", "''") + "'");
                         if (dr.Length != 0)
                         {
                             for (int j = 0; j < dr.Length; j++)
@@ -574,7 +574,7 @@ namespace RankSystem
                     {
                         string key_group = (match.Result("$1").Trim().Replace(" ", ""));
 
-                        DataRow[] dr = dbbehind.Select("GroupTitle='" + key_group + "'");
+                        DataRow[] dr = dbbehind.Select("GroupTitle='" + key_group.Replace("'", "''") + "'");
                         if (dr.Length != 0)
                         {
                             for (int i = 0; i < dr.Length; i++)
@@ -582,7 +582,7 @@ namespace RankSystem
                                 string title_behind = ds.Tables[1].Rows[j]["TitlePro"].ToString().Replace(" ", "");
                                 // The candidate is normalised by removing spaces, "+" and line
                                 // breaks before the existence check.
-                                DataRow[] filerow = keywprddata.Select("keyname='" + (title_behind.Replace(match.Value, dr[i]["ContentTitle"].ToString()).Replace(" ", "").Replace("+", "").Replace("\r", "").Replace("\n", "")) + "'");
+                                DataRow[] filerow = keywprddata.Select("keyname='" + (title_behind.Replace(match.Value, dr[i]["ContentTitle"].ToString()).Replace(" ", "").Replace("+", "").Replace("\r", "").Replace("\n", "")).Replace("'", "''") + "'");
 
                                 if (filerow.Length != 0) { continue; }
                                 // The appended text is the same normalised string that was looked
@@ -592,7 +592,7 @@ namespace RankSystem
                         }
                         else
                         {
-                            DataRow[] filerow = keywprddata.Select("keyname='" + (ds.Tables[1].Rows[j]["TitlePro"].ToString().Replace("+", "").Replace(" ", "")) + "'");
+                            DataRow[] filerow = keywprddata.Select("keyname='" + (ds.Tables[1].Rows[j]["TitlePro"].ToString().Replace("+", "").Replace(" ", "")).Replace("'", "''") + "'");
 
                             if (filerow.Length != 0) { continue; }
                             colHeaders = colHeaders + (ds.Tables[1].Rows[j]["TitlePro"].ToString().Replace("+", "").Replace("\r", "").Replace("\n", "").Replace(" ", "")) + "\n";
@@ -601,7 +601,7 @@ namespace RankSystem
                 }
                 else
                 {
-                    DataRow[] filerow = keywprddata.Select("keyname='" + (ds.Tables[1].Rows[j]["TitlePro"].ToString().Replace("+", "").Replace(" ", "")) + "'");
+                    DataRow[] filerow = keywprddata.Select("keyname='" + (ds.Tables[1].Rows[j]["TitlePro"].ToString().Replace("+", "").Replace(" ", "")).Replace("'", "''") + "'");
                     if (filerow.Length != 0) { continue; }
                     // When a row has no suffix placeholder, it is listed as it stands, once, if it
                     // is not already in keywprddata.

@@ -394,7 +394,7 @@ namespace RankSystem
                         sdvQCreate.CurrentCell = sdvQCreate.Rows[e.RowIndex].Cells[1];
                         string text = sdvQCreate.Rows[e.RowIndex].Cells[1].Value.ToString();
 
-                        text = text.Substring(0, text.IndexOf('('));
+                        text = text.Substring(0, text.LastIndexOf('('));
                         sdvQCreate.Rows[e.RowIndex].Cells[1].Value = text;
 
                         sdvQCreate.BeginEdit(false);
@@ -488,7 +488,7 @@ namespace RankSystem
                 string sql = $@"Update SeoGroup set GroupTitle = '{content.Replace("'", "''")}' where id = {sdvQCreate.Rows[e.RowIndex].Cells[0].Value}";
                 if (us.ExecuteSql(sql, con) == 1)
                 {
-                    if (sdvQCreate.Rows[e.RowIndex].Cells[1].Value.ToString().IndexOf("(") == -1)
+                    if (!Regex.IsMatch(sdvQCreate.Rows[e.RowIndex].Cells[1].Value.ToString(), @"\(\d+\)$"))
                     {
                         sdvQCreate.Rows[e.RowIndex].Cells[1].Value = sdvQCreate.Rows[e.RowIndex].Cells[1].Value.ToString().Trim() +
                             "(" + sdvQcCreate.Rows.Count + ")";
@@ -664,6 +664,7 @@ namespace RankSystem
                 {
                     StartKiller(1);
                     CCWin.MessageBoxEx.Show("请删除特殊字符！", "消息提示");
+                    RefultData();
                     return;
                 }
 
@@ -720,11 +721,11 @@ namespace RankSystem
                 {
                     sdvQcCreate.Rows.Add(item["ID"].ToString(), item["ContentTitle"].ToString().Trim());
                 }
-                sdvQCreate.SelectedRows[0].Cells[1].Value = title.Substring(0, title.IndexOf('(')) + "(" + count + ")";
+                sdvQCreate.SelectedRows[0].Cells[1].Value = title.Substring(0, title.LastIndexOf('(')) + "(" + count + ")";
             }
             else
             {
-                sdvQCreate.SelectedRows[0].Cells[1].Value = title.Substring(0, title.IndexOf('(')) + "(0)";
+                sdvQCreate.SelectedRows[0].Cells[1].Value = title.Substring(0, title.LastIndexOf('(')) + "(0)";
             }
         }
 
@@ -746,11 +747,11 @@ namespace RankSystem
                 {
                     sdvCPc.Rows.Add(dr["ID"].ToString(), dr["ContentTitle"].ToString().Trim());
                 }
-                sdvCP.SelectedRows[0].Cells[1].Value = strgroup.Substring(0, strgroup.IndexOf('(')) + "(" + count + ")";
+                sdvCP.SelectedRows[0].Cells[1].Value = strgroup.Substring(0, strgroup.LastIndexOf('(')) + "(" + count + ")";
             }
             else
             {
-                sdvCP.SelectedRows[0].Cells[1].Value = strgroup.Substring(0, strgroup.IndexOf('(')) + "(0)";
+                sdvCP.SelectedRows[0].Cells[1].Value = strgroup.Substring(0, strgroup.LastIndexOf('(')) + "(0)";
             }
         }
         #endregion
@@ -771,11 +772,11 @@ namespace RankSystem
                 {
                     sdvHZc.Rows.Add(dr["ID"].ToString(), dr["ContentTitle"].ToString().Trim());
                 }
-                sdvHZ.SelectedRows[0].Cells[1].Value = strgroup.Substring(0, strgroup.IndexOf('(')) + "(" + count + ")";
+                sdvHZ.SelectedRows[0].Cells[1].Value = strgroup.Substring(0, strgroup.LastIndexOf('(')) + "(" + count + ")";
             }
             else
             {
-                sdvHZ.SelectedRows[0].Cells[1].Value = strgroup.Substring(0, strgroup.IndexOf('(')) + "(0)";
+                sdvHZ.SelectedRows[0].Cells[1].Value = strgroup.Substring(0, strgroup.LastIndexOf('(')) + "(0)";
             }
         }
         #endregion
@@ -844,7 +845,7 @@ namespace RankSystem
 
 
                         string str = sdvCP.Rows[e.RowIndex].Cells[1].Value.ToString();
-                        str = str.Substring(0, str.IndexOf('('));
+                        str = str.Substring(0, str.LastIndexOf('('));
                         sdvCP.Rows[e.RowIndex].Cells[1].Value = str;
                         sdvCP.BeginEdit(false);
                     }
@@ -939,7 +940,7 @@ namespace RankSystem
                 string sql = "Update SeoGroup set GroupTitle = '" + SqlText(st) + "' where id = " + sdvCP.Rows[e.RowIndex].Cells[0].Value.ToString();
                 if (us.ExecuteSql(sql, con) == 1)
                 {
-                    if (sdvCP.Rows[e.RowIndex].Cells[1].Value.ToString().IndexOf("(") == -1)
+                    if (!Regex.IsMatch(sdvCP.Rows[e.RowIndex].Cells[1].Value.ToString(), @"\(\d+\)$"))
                     {
                         sdvCP.Rows[e.RowIndex].Cells[1].Value = sdvCP.Rows[e.RowIndex].Cells[1].Value.ToString().Trim() + "(" + sdvCPc.Rows.Count + ")";
                         sdvCP.Rows[e.RowIndex].Cells[1].ReadOnly = true;
@@ -1105,6 +1106,7 @@ namespace RankSystem
                 {
                     StartKiller(1);
                     MessageBoxEx.Show("请删除特殊字符！", "消息提示");
+                    RefultDataCP();
                     return;
                 }
                 string sql = "Update SeoGroupDetail set ContentTitle = '" + SqlText(st) + "' where id = " + sdvCPc.Rows[e.RowIndex].Cells[0].Value.ToString();
@@ -1210,7 +1212,7 @@ namespace RankSystem
 
 
                         string str = sdvHZ.Rows[e.RowIndex].Cells[1].Value.ToString();
-                        str = str.Substring(0, str.IndexOf('('));
+                        str = str.Substring(0, str.LastIndexOf('('));
                         sdvHZ.Rows[e.RowIndex].Cells[1].Value = str;
                         sdvHZ.BeginEdit(false);
                     }
@@ -1307,7 +1309,7 @@ namespace RankSystem
                 string sql = "Update SeoGroup set GroupTitle = '" + SqlText(st) + "' where id = " + sdvHZ.Rows[e.RowIndex].Cells[0].Value.ToString();
                 if (us.ExecuteSql(sql, con) == 1)
                 {
-                    if (sdvHZ.Rows[e.RowIndex].Cells[1].Value.ToString().IndexOf("(") == -1)
+                    if (!Regex.IsMatch(sdvHZ.Rows[e.RowIndex].Cells[1].Value.ToString(), @"\(\d+\)$"))
                     {
                         sdvHZ.Rows[e.RowIndex].Cells[1].Value = sdvHZ.Rows[e.RowIndex].Cells[1].Value.ToString().Trim() + "(" + sdvHZc.Rows.Count + ")";
                         sdvHZ.Rows[e.RowIndex].Cells[1].ReadOnly = true;
@@ -1473,6 +1475,7 @@ namespace RankSystem
                 {
                     StartKiller(1);
                     MessageBoxEx.Show("请删除特殊字符！", "消息提示");
+                    RefultDataHZ();
                     return;
                 }
                 string sql = "Update SeoGroupDetail set ContentTitle = '" + SqlText(st) + "' where id = " + sdvHZc.Rows[e.RowIndex].Cells[0].Value.ToString();
@@ -1664,6 +1667,7 @@ namespace RankSystem
                     using (MemoryStream ms = new MemoryStream(kwdata))
                     {
                         BinaryFormatter bfmat = new BinaryFormatter();
+                        bfmat.Binder = new DataTableBinder();
                         dtMoRenAll = (DataTable)bfmat.Deserialize(ms);
                     }
                     //新增keytype 只有上一次抓取为旧数据才执行
@@ -1741,7 +1745,7 @@ namespace RankSystem
                     //筛选默认里面的词关键词是否在自定义的里面                 
                     foreach (DataRow row in dtMoRenAll.Rows)
                     {
-                        DataRow[] rwcus = dtCustomer.Select("keyname='" + row["keyname"].ToString() + "'");
+                        DataRow[] rwcus = dtCustomer.Select("keyname='" + row["keyname"].ToString().Replace("'", "''") + "'");
                         if (rwcus.Length != 0)//判断是否已经存在于关键词里面了
                         {
 
@@ -1823,7 +1827,7 @@ namespace RankSystem
                             dtCustomer = GetDistinctTable(dtCustomer);
                             dtMoRenAll = GetDistinctTable(dtMoRenAll);
                             bfmat.Serialize(ms, dtMoRenAll);
-                            byte[] dtbyte = ms.GetBuffer();
+                            byte[] dtbyte = ms.ToArray();
 
                             rws.UploadKeywordData(dtbyte);
                         }
@@ -1866,7 +1870,7 @@ namespace RankSystem
                                 }
                                 for (int k = 0; k < dtCustomer.Rows.Count; k++)
                                 {
-                                    DataRow[] rilldefkw = dtmorcount.Select("keyname='" + dtCustomer.Rows[k]["keyname"].ToString() + "'");
+                                    DataRow[] rilldefkw = dtmorcount.Select("keyname='" + dtCustomer.Rows[k]["keyname"].ToString().Replace("'", "''") + "'");
                                     if (rilldefkw.Length != 0)//默认关键词是否存在于自定义的关键词中，存在跳过
                                     {
                                     }
@@ -1898,7 +1902,7 @@ namespace RankSystem
                                                 dtCustomer = GetDistinctTable(dtCustomer);
                                                 dtMoRenAll = GetDistinctTable(dtMoRenAll);
                                                 bfmat.Serialize(ms, dtMoRenAll);
-                                                byte[] dtbyte = ms.GetBuffer();
+                                                byte[] dtbyte = ms.ToArray();
 
                                                 rws.UploadKeywordData(dtbyte);
                                             }
@@ -1922,7 +1926,7 @@ namespace RankSystem
                                     }
                                     dtMoRenAll = GetDistinctTable(dtMoRenAll);
                                     bfmat.Serialize(ms, dtMoRenAll);
-                                    byte[] dtbyte = ms.GetBuffer();
+                                    byte[] dtbyte = ms.ToArray();
 
                                     rws.UploadKeywordData(dtbyte);
                                 }
@@ -1946,7 +1950,7 @@ namespace RankSystem
                                 }
                                 for (int k = 0; k < dtCustomer.Rows.Count; k++)
                                 {
-                                    DataRow[] rilldefkw = dtmorcount.Select("keyname='" + dtCustomer.Rows[k]["keyname"].ToString() + "'");
+                                    DataRow[] rilldefkw = dtmorcount.Select("keyname='" + dtCustomer.Rows[k]["keyname"].ToString().Replace("'", "''") + "'");
                                     if (rilldefkw.Length != 0)//默认关键词是否存在于自定义的关键词中，存在跳过
                                     {
                                     }
@@ -1975,7 +1979,7 @@ namespace RankSystem
                                                 dtCustomer = GetDistinctTable(dtCustomer);
                                                 dtMoRenAll = GetDistinctTable(dtMoRenAll);
                                                 bfmat.Serialize(ms, dtMoRenAll);
-                                                byte[] dtbyte = ms.GetBuffer();
+                                                byte[] dtbyte = ms.ToArray();
 
                                                 rws.UploadKeywordData(dtbyte);
                                             }
@@ -1997,7 +2001,7 @@ namespace RankSystem
                                     }
                                     dtMoRenAll = GetDistinctTable(dtMoRenAll);
                                     bfmat.Serialize(ms, dtMoRenAll);
-                                    byte[] dtbyte = ms.GetBuffer();
+                                    byte[] dtbyte = ms.ToArray();
 
                                     rws.UploadKeywordData(dtbyte);
                                 }
@@ -2020,7 +2024,7 @@ namespace RankSystem
                                 dtCustomer = GetDistinctTable(dtCustomer);
                                 dtCustomer = DtSelectTop(Convert.ToInt32(num), dtCustomer);
                                 bfmat.Serialize(ms, dtCustomer);
-                                byte[] dtbyte = ms.GetBuffer();
+                                byte[] dtbyte = ms.ToArray();
 
                                 rws.UploadKeywordData(dtbyte);
                             }
@@ -2053,7 +2057,7 @@ namespace RankSystem
                         dtMoRenAll = GetDistinctTable(dtMoRenAll);
 
                         bfmat.Serialize(ms, dtMoRenAll);
-                        byte[] dtbyte = ms.GetBuffer();
+                        byte[] dtbyte = ms.ToArray();
 
                         rws.UploadKeywordData(dtbyte);
                     }
@@ -2151,7 +2155,7 @@ namespace RankSystem
                     DataRow rowm = dt.NewRow();
                     rowm["keyname"] = row["keyname"].ToString().Replace(" ", "");
                     rowm["keytype"] = row["keytype"].ToString().Replace(" ", "");
-                    if (dt.Select("keyname='" + row["keyname"].ToString().Replace(" ", "") + "'").Length == 0)
+                    if (dt.Select("keyname='" + row["keyname"].ToString().Replace(" ", "").Replace("'", "''") + "'").Length == 0)
                     {
                         dt.Rows.Add(rowm);
                     }
@@ -2218,7 +2222,7 @@ namespace RankSystem
                     DataRow rowm = dt.NewRow();
                     rowm["keyname"] = row["keyname"].ToString().Replace(" ", "");
                     rowm["keytype"] = row["keytype"].ToString().Replace(" ", "");
-                    if (dt.Select("keyname='" + row["keyname"].ToString().Replace(" ", "") + "'").Length == 0)
+                    if (dt.Select("keyname='" + row["keyname"].ToString().Replace(" ", "").Replace("'", "''") + "'").Length == 0)
                     {
                         dt.Rows.Add(rowm);
                     }
@@ -2419,6 +2423,7 @@ namespace RankSystem
                     using (MemoryStream ms = new MemoryStream(kwdata))
                     {
                         BinaryFormatter bfmat = new BinaryFormatter();
+                        bfmat.Binder = new DataTableBinder();
                         keywprddata = (DataTable)bfmat.Deserialize(ms);
                     }
                     this.Invoke(new myinvoke(() =>

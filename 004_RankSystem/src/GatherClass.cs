@@ -123,7 +123,7 @@ namespace RankSystem
                 return arr;
             }
 
-            string aa = "(" + strStart + ").+?(" + strEnd + ")";
+            string aa = "(" + Regex.Escape(strStart) + ").+?(" + Regex.Escape(strEnd) + ")";
             Regex regex = new Regex(aa, RegexOptions.IgnoreCase);
             MatchCollection matches = regex.Matches(pageStr);
             foreach (Match match in matches)
@@ -160,7 +160,7 @@ namespace RankSystem
         /// </summary>
         public static string DefiniteUrl(string PrimitiveUrl, string ConsultUrl)
         {
-            if (ConsultUrl.Substring(0, 7) != "http://")
+            if (!ConsultUrl.StartsWith("http://") && !ConsultUrl.StartsWith("https://"))
             {
                 ConsultUrl = "http://" + ConsultUrl;
             }
@@ -181,18 +181,18 @@ namespace RankSystem
             string[] cluUrl = ConsultUrl.Split('/');
             string strReturn = string.Empty;
 
-            if (PrimitiveUrl.Substring(0, 7) == "http://") strReturn = PrimitiveUrl.Replace("://", ":\\\\");
-            else if (PrimitiveUrl.Substring(0, 1) == "/") strReturn = cluUrl[0] + PrimitiveUrl;
-            else if (PrimitiveUrl.Substring(0, 2) == "./")
+            if (PrimitiveUrl.StartsWith("http://") || PrimitiveUrl.StartsWith("https://")) strReturn = PrimitiveUrl.Replace("://", ":\\\\");
+            else if (PrimitiveUrl.StartsWith("/")) strReturn = cluUrl[0] + PrimitiveUrl;
+            else if (PrimitiveUrl.StartsWith("./"))
             {
                 PrimitiveUrl = PrimitiveUrl.Substring(2);
                 if (ConsultUrl.Substring(ConsultUrl.Length - 1) == "/") strReturn = ConsultUrl + PrimitiveUrl;
                 else strReturn = ConsultUrl.Substring(0, ConsultUrl.LastIndexOf('/')) + "/" + PrimitiveUrl;
             }
-            else if (PrimitiveUrl.Substring(0, 3) == "../")
+            else if (PrimitiveUrl.StartsWith("../"))
             {
                 int Int_IfElseBack = 0;
-                while (PrimitiveUrl.Substring(0, 3) == "../")
+                while (PrimitiveUrl.StartsWith("../"))
                 {
                     PrimitiveUrl = PrimitiveUrl.Substring(3);
                     Int_IfElseBack = Int_IfElseBack + 1;
@@ -216,7 +216,7 @@ namespace RankSystem
                     if (b[0].IndexOf('.') > -1)
                     {
                         if (PrimitiveUrl.Substring(PrimitiveUrl.Length - 1) == "/") strReturn = "http://" + PrimitiveUrl;
-                        if (b[b.Length - 1].IndexOf('.') > -1) strReturn = "http:\\" + PrimitiveUrl; else strReturn = "http:\\" + PrimitiveUrl + "/";
+                        if (b[b.Length - 1].IndexOf('.') > -1) strReturn = "http:\\\\" + PrimitiveUrl; else strReturn = "http:\\\\" + PrimitiveUrl + "/";
                     }
                     else
                     {
@@ -228,15 +228,15 @@ namespace RankSystem
                 {
                     if (PrimitiveUrl.IndexOf('.') > -1)
                     {
-                        string nameCheck = ConsultUrl.Substring(ConsultUrl.LastIndexOf('.'));
+                        string nameCheck = ConsultUrl.Substring(ConsultUrl.LastIndexOf('.') + 1);
                         if (ConsultUrl.Substring(ConsultUrl.Length - 1) == "/")
                         {
-                            if (nameCheck == "com" || nameCheck == "cn" || nameCheck == "net" || nameCheck == "org") strReturn = "http:\\" + PrimitiveUrl + "/";
+                            if (nameCheck == "com" || nameCheck == "cn" || nameCheck == "net" || nameCheck == "org") strReturn = "http:\\\\" + PrimitiveUrl + "/";
                             else strReturn = ConsultUrl + PrimitiveUrl;
                         }
                         else
                         {
-                            if (nameCheck == "com" || nameCheck == "cn" || nameCheck == "net" || nameCheck == "org") strReturn = "http:\\" + PrimitiveUrl + "/";
+                            if (nameCheck == "com" || nameCheck == "cn" || nameCheck == "net" || nameCheck == "org") strReturn = "http:\\\\" + PrimitiveUrl + "/";
                             else strReturn = ConsultUrl.Substring(0, ConsultUrl.LastIndexOf('/')) + "/" + PrimitiveUrl;
                         }
                     }
@@ -326,17 +326,18 @@ namespace RankSystem
             req.Method = "HEAD";
             try
             {
-                HttpWebResponse response = req.GetResponse() as HttpWebResponse;
-                if (response.StatusCode == HttpStatusCode.OK)
-                {
-                    isExists = true;
-                }
+                using (HttpWebResponse response = req.GetResponse() as HttpWebResponse)
+                    if (response.StatusCode == HttpStatusCode.OK)
+                    {
+                        isExists = true;
+                    }
             }
             catch (WebException ex)
             {
                 try
                 {
-                    isExists = ((ex.Response as HttpWebResponse).StatusCode != HttpStatusCode.NotFound);
+                    using (HttpWebResponse response = ex.Response as HttpWebResponse)
+                        isExists = (response.StatusCode != HttpStatusCode.NotFound);
                 }
                 catch
                 {

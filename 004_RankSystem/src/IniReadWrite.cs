@@ -138,8 +138,11 @@ namespace RankSystem
                 messageInfo.AddPara("VersionSeries", section);
                 foreach (string oneKeyValue in keyValueArr)
                 {
-                    // Only the part before the first '=' is kept. The value is re-read through
-                    // IniReadValue, so the 255-character limit applies to it.
+                    // Only the part before the first '=' is kept, and a line without '=' is
+                    // skipped. The value is re-read through IniReadValue, so the 255-character
+                    // limit applies to it.
+                    if (oneKeyValue.IndexOf('=') < 0)
+                        continue;
                     string key = oneKeyValue.Substring(0, oneKeyValue.IndexOf('='));
                     messageInfo.AddPara(key, IniReadValue(section, key));
                 }

@@ -63,12 +63,13 @@ namespace RankSystem
                     using (MemoryStream stream = new MemoryStream(buffer))
                     {
                         BinaryFormatter formatter = new BinaryFormatter();
+                        formatter.Binder = new DataTableBinder();
                         KeyWordTable = (DataTable)formatter.Deserialize(stream);
                     }
                     //写入本地
                     if (!Directory.Exists(Path.GetDirectoryName(path)))
                         Directory.CreateDirectory(Path.GetDirectoryName(path));
-                    FileStream fstream = new FileStream(path, FileMode.OpenOrCreate);
+                    FileStream fstream = new FileStream(path, FileMode.Create);
                     //创建文件流对象 
                     BinaryWriter binWritter = new BinaryWriter(fstream);
                     //创建写入对象  
@@ -95,6 +96,7 @@ namespace RankSystem
                             buffer = new byte[fileinfo.Length];
                             fs.Read(buffer, 0, buffer.Length);
                             BinaryFormatter formatter = new BinaryFormatter();
+                            formatter.Binder = new DataTableBinder();
                             KeyWordTable = (DataTable)formatter.Deserialize(new MemoryStream(buffer));
                         }
                     }
@@ -148,19 +150,19 @@ namespace RankSystem
                     {
                         if (!checkUrl(_config.URL))
                         {
-                            for (int k = KeyWordTable.Rows.Count - 1; k > 0; k--)
+                            for (int k = KeyWordTable.Rows.Count - 1; k >= 0; k--)
                             {
                                 DataRow rowW = KeyWordTable.Rows[k];
                                 DataRow rowT = KeyWordTable.NewRow();
                                 rowT["keyname"] = rowW["keyname"].ToString().Replace(" ", "");
                                 rowT["keytype"] = rowW["keytype"].ToString().Replace(" ", "");
-                                if (KeyWordTable.Select("keyname='" + rowW["keyname"].ToString().Replace(" ", "") + "'").Length==0)
+                                if (KeyWordTable.Select("keyname='" + rowW["keyname"].ToString().Replace(" ", "").Replace("'", "''") + "'").Length==0)
                                 {
                                     KeyWordTable.Rows.Add(rowT);
                                 }
                             }
                         }
-                        KeyWordTable.DefaultView.ToTable(true, new string[] { "keyname", "keytype" });
+                        KeyWordTable = KeyWordTable.DefaultView.ToTable(true, new string[] { "keyname", "keytype" });
                         KeyWordTable.AcceptChanges();
                         DataView dv = KeyWordTable.DefaultView;
                         dv.Sort = "KeyType Asc";
@@ -171,8 +173,8 @@ namespace RankSystem
                         MemoryStream ms = new MemoryStream();
                         BinaryFormatter formatter = new BinaryFormatter();
                         formatter.Serialize(ms, KeyWordTable);
-                        Byte[] newbuffer = ms.GetBuffer();
-                        FileStream fstream = new FileStream(path, FileMode.OpenOrCreate);
+                        Byte[] newbuffer = ms.ToArray();
+                        FileStream fstream = new FileStream(path, FileMode.Create);
                         //创建文件流对象 
                         BinaryWriter binWritter = new BinaryWriter(fstream);
                         //创建写入对象  

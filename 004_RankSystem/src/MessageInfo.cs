@@ -42,9 +42,9 @@ namespace RankSystem
         {
             if(message != "")
             {
-                // Matches the first place keyName occurs anywhere in the text, not only at the
-                // start of a pair.
-                int keyIndex = message.IndexOf(keyName);
+                // Matches keyName only at the start of a pair: at the start of the text or right
+                // after splitter2, and followed by splitter1.
+                int keyIndex = (separativeTwo + message).IndexOf(separativeTwo + keyName + separativeOne);
 
                 if (keyIndex < 0)
                 {
@@ -76,7 +76,7 @@ namespace RankSystem
         
         /// <summary>
         /// Walks the text pair by pair and stops when the next start equals the length, so the text
-        /// must end with splitter2. For "a:1;b:2;" it returns ["1","2"].
+        /// must end with splitter2. For "a:1;b:2;" it returns ["1","2"], and for "" an empty list.
         /// </summary>
         public  List<string> Values
         {
@@ -85,7 +85,7 @@ namespace RankSystem
                 List<string> resultList = new List<string>();
                 int indexSp2 = 0;
                 string value = "";
-                do
+                while (indexSp2 != sourceMessage.Length)
                 {
                     int keyValueSp = sourceMessage.IndexOf(separativeOne, indexSp2);
                     int keyValueSpTwo = SourceMessage.IndexOf(separativeTwo, indexSp2);
@@ -93,7 +93,6 @@ namespace RankSystem
                     resultList.Add(value);
                     indexSp2 = keyValueSpTwo + 1;
                 }
-                while (indexSp2 != sourceMessage.Length);
                 return resultList;
             }
         }
@@ -108,7 +107,7 @@ namespace RankSystem
                 List<string> resultList = new List<string>();
                 int indexSp2 = 0;
                 string key = "";
-                do
+                while (indexSp2 != sourceMessage.Length)
                 {
                     int keyValueSp = sourceMessage.IndexOf(separativeOne, indexSp2);
                     int keyValueSpTwo = SourceMessage.IndexOf(separativeTwo, indexSp2);
@@ -116,7 +115,6 @@ namespace RankSystem
                     resultList.Add(key);
                     indexSp2 = keyValueSpTwo + 1;
                 }
-                while (indexSp2 != sourceMessage.Length);
                 return resultList;
             }
 
