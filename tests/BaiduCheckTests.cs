@@ -1,5 +1,8 @@
 using System.Data;
+using System.Linq;
 using System.Net;
+using System.Windows.Forms;
+using Company.cube.Library;
 using System.Text.RegularExpressions;
 using RankSystem.Class;
 using Xunit;
@@ -27,6 +30,35 @@ namespace Tests
             new BaiduCheck().CheckUrlIsRecord("2", dt);
             Assert.Equal(new object[] { "1", "0", "0" }, new[] { dt.Rows[0][2], dt.Rows[1][2], dt.Rows[2][2] });
             Assert.NotEqual("", dt.Rows[1]["查询时间"]);
+        }
+
+        [Fact]
+        public void StatusFiltersSeeEveryRowAndWaitForAList()
+        {
+            using (var form = new RankSystem.Frmbaidu())
+            {
+                ComboBox type = (ComboBox)form.Controls.Find("comboBox1", true)[0], state = (ComboBox)form.Controls.Find("comboBox2", true)[0];
+                type.SelectedIndex = 1;
+                form.nowTable = Links("http://www.demo-site.example/", "-1", "http://www.demo-site.example/product/1.html", "1", "http://www.demo-site.example/product/2.html", "0");
+                state.SelectedIndex = 1;
+                DataTable shown = (DataTable)((DataGridView)form.Controls.Find("DataGridView1", true)[0]).DataSource;
+                Assert.Equal(new object[] { "http://www.demo-site.example/product/1.html" }, shown.Rows.Cast<DataRow>().Select(r => r["URL"]));
+            }
+        }
+
+        [Fact]
+        public void GetLinksKeepsASecureSiteAddress()
+        {
+            string signedIn = UserConfigCache.config.URL;
+            UserConfigCache.config.URL = "https://www.demo-site.example";
+            try
+            {
+                Assert.Equal("https://www.demo-site.example/", RankSystem.Frmbaidu.GetLinks(2).Rows[0]["URL"]);
+            }
+            finally
+            {
+                UserConfigCache.config.URL = signedIn;
+            }
         }
 
         [Fact]

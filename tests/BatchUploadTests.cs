@@ -60,14 +60,13 @@ namespace Tests
         /// <summary>Lists PNG files as btn_xzwj_Click does, then presses 上传 (btn_sc_Click).</summary>
         void Upload(params string[] titles)
         {
-            Field("template").SetValue(form, dir + Path.DirectorySeparatorChar);
             foreach (string t in titles)
             {
                 using (Bitmap b = new Bitmap(8, 6))
                 {
                     b.Save(Path.Combine(dir, t + ".png"), ImageFormat.Png);
                 }
-                List.Items.Add(t + ".png --  未上传");
+                List.Items.Add(t + ".png --  未上传").Tag = Path.Combine(dir, t + ".png");
             }
             typeof(FrmBatchUpload).GetMethod("btn_sc_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }

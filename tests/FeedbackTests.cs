@@ -67,7 +67,7 @@ namespace Tests
             string context = "点击<登录>后 \"没有反应\" & 报错";
             var shown = Submit("无法登录", context, "张先生 13800000000");
             shown.AddRange(Submit("无法登录", context, "张先生 13800000000"));
-            shown.AddRange(Submit("无法登录", context, "张先生 13800000000"));
+            shown.AddRange(Submit("无法\r\n登录", context, "张先生 13800000000"));
             shown.AddRange(Submit("无法登录", context, "张先生 13800000000"));
 
             Assert.Equal(new[] { "消息提示:问题反馈成功！", "消息提示:问题反馈成功！", "消息提示:问题反馈成功！", "消息提示:反馈次数超过三次，请明日在提交！" }, shown);
@@ -77,7 +77,7 @@ namespace Tests
             Assert.Contains("X-Standin-Login: feedback.sender@mail.example", mail);
             Assert.Contains("X-Standin-Rcpt-To: <feedback.inbox@mail.example>", mail);
             string subject = Regex.Match(mail, @"^Subject: =\?utf-8\?Q\?(.*)\?=\r?$", RegexOptions.Multiline).Groups[1].Value;
-            Assert.Equal("魔方问题反馈-无法登录", Uri.UnescapeDataString(subject.Replace('=', '%').Replace('_', ' ')));
+            Assert.Equal("魔方问题反馈-无法 登录", Uri.UnescapeDataString(subject.Replace('=', '%').Replace('_', ' ')));
             string body = Encoding.UTF8.GetString(Convert.FromBase64String(mail.Substring(mail.IndexOf("\r\n\r\n"))));
             Assert.Equal(WebUtility.HtmlEncode(context) + "  联系人：" + WebUtility.HtmlEncode("张先生 13800000000"), body);
         }

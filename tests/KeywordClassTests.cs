@@ -125,6 +125,17 @@ namespace Tests
         }
 
         [Fact]
+        public void CityListJoinsTheCallersCitiesWithTheSitesFilesOnce()
+        {
+            DataTable mine = new DataTable();
+            mine.Columns.Add("City");
+            mine.Rows.Add("苏州");
+            // pages/customarea/customarea.txt ends with an empty CRLF line
+            Assert.Equal(new[] { "苏州", "萧山", "杭州", "上海", "余杭", "北京" }, CmsHelper.GetServiceData(Demo.URL, Demo.CID, mine).Rows.Cast<DataRow>().Select(r => r["City"]));
+            Assert.Equal(new[] { "苏州" }, CmsHelper.GetServiceData("www.nowhere.example", Demo.CID, mine).Rows.Cast<DataRow>().Select(r => r["City"]));
+        }
+
+        [Fact]
         public void BindFixDataGivesNullWhenTheSiteRefusesTheSerial()
         {
             Assert.Null(GenerateKey.BindFixData(Rules("[主词]"), Demo.CID, Demo.URL, Security.EnCrypto("WRONG"), 1, 1, null));

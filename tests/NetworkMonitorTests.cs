@@ -56,6 +56,20 @@ namespace Tests
                 Assert.Contains("127.0.0.1", form.Controls.Find("userip", true)[0].Text);
                 Assert.Contains("本地网络", form.Controls.Find("label_address", true)[0].Text);
             }
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
+            try
+            {
+                using (var offline = new RankSystem.FrmSpeed())
+                {
+                    offline.Show();
+                    Assert.Equal("IP地址：", offline.Controls.Find("userip", true)[0].Text);
+                }
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -103,6 +104,28 @@ namespace Tests
                 Assert.False(Get<PictureBox>(main, "pbuserstop").Visible);
                 Assert.True(Get<PictureBox>(main, "pbcheckinfo").Visible);
                 Assert.False(Get<PictureBox>(main, "pbStartCheck").Visible);
+            }
+            using (FrmMain main = ShowMain("1", 3, "5"))
+            {
+                Assert.Equal("网站质量不及格，请立即改进！", Get<Label>(main, "lblBigTitle").Text);
+                Assert.True(Get<PictureBox>(main, "pbcheckinfo").Visible);
+            }
+        }
+
+        [Fact]
+        public void HomeTabShownAgainKeepsOneWheelHandler()
+        {
+            using (FrmMain main = ShowMain(null, 0, ""))
+            {
+                TabControl tabs = Get<TabControl>(main, "skinTabControl1");
+                for (int i = 0; i < 2; i++)
+                {
+                    tabs.SelectedIndex = -1;
+                    tabs.SelectedIndex = 0;
+                }
+                EventHandlerList events = (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Get<Panel>(main, "panparent"));
+                Assert.Single(events[typeof(Control).GetField("MouseWheelEvent", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)].GetInvocationList());
+                Assert.Equal("网站尚未检测哦！", Get<Label>(main, "lblBigTitle").Text);
             }
         }
 

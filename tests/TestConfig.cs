@@ -16,6 +16,8 @@ namespace Tests
             System.Web.HttpUtility.HtmlDecode("&amp;");
             Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
             typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { Activator.CreateInstance(client, true) });
+            // An exception in a form's Load reaches the test instead of Mono's modal error dialog.
+            System.Windows.Forms.Application.ThreadException += (s, e) => { throw e.Exception; };
         }
 
         public static void Use()

@@ -91,7 +91,7 @@ namespace Company.cube.Library
             catch (Exception ex) {
                 ToolUtilHelper.WriteLogs("GetServiceData失败1" + ex.ToString());
             }
-            clientservice.Url = "http://" + url + "/pages/seo/WebService.asmx";
+            clientservice.Url = "https://" + url + "/pages/seo/WebService.asmx";
                       
             ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
             ch.UserID = cid;
@@ -115,7 +115,7 @@ namespace Company.cube.Library
             catch (Exception ex1)
             {
                 //获取Web服务的统一资源定位符(URL)（WebService .Url 属性）
-                clientservice.Url = "https://" + url + "/pages/seo/WebService.asmx";
+                clientservice.Url = "http://" + url + "/pages/seo/WebService.asmx";
 
                 //不论原来传的是http还是将要传入的是https，都执行
                 ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
@@ -151,7 +151,7 @@ namespace Company.cube.Library
                     url = newurl.ToString();}
             catch (Exception ex) {
             }
-            clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
+            clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
             ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
             ch.UserID = cid;
             ch.Password = xlh;
@@ -168,7 +168,7 @@ namespace Company.cube.Library
             }
             catch (Exception ex)
             {
-                clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
+                clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
                 ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
                 ch.UserID = cid;
                 ch.Password = xlh;
@@ -201,7 +201,7 @@ namespace Company.cube.Library
                     url = newurl.ToString();}
             catch (Exception ex) {
             }
-            clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
+            clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
             ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
             ch.UserID = cid;
             ch.Password = xlh;
@@ -217,7 +217,7 @@ namespace Company.cube.Library
             }
             catch (Exception ex)
             {
-                clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
+                clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
                 ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
                 ch.UserID = cid;
                 ch.Password = xlh;
@@ -249,7 +249,7 @@ namespace Company.cube.Library
                     url = newurl.ToString();}
             catch (Exception ex) {
             }
-            clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
+            clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
             ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
             ch.UserID = cid;
             ch.Password = xlh;
@@ -265,7 +265,7 @@ namespace Company.cube.Library
             }
             catch (Exception ex)
             {
-                clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
+                clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
                 ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
                 ch.UserID = cid;
                 ch.Password = xlh;
@@ -302,7 +302,7 @@ namespace Company.cube.Library
                     url = newurl.ToString();}
             catch (Exception ex) {
             }
-            clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx"; 
+            clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx"; 
            
             ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
             ch.UserID = username;
@@ -320,7 +320,7 @@ namespace Company.cube.Library
             catch(Exception ex)
             {
                 //获取Web服务的统一资源定位符(URL)（WebService .Url 属性）
-                clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
+                clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
 
                 //不论原来传的是http还是将要传入的是https，都执行
                 ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
@@ -357,7 +357,7 @@ namespace Company.cube.Library
                     url = newurl.ToString();}
             catch (Exception ex) {
             }
-            clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
+            clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
             ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
             ch.UserID = cid;
             ch.Password = xlh;
@@ -372,7 +372,7 @@ namespace Company.cube.Library
             }
             catch (Exception ex)
             {
-                clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
+                clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
                 ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
                 ch.UserID = cid;
                 ch.Password = xlh;
@@ -406,7 +406,7 @@ namespace Company.cube.Library
                     url = newurl.ToString();}
             catch (Exception ex) {
             }
-            clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
+            clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
             ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
             ch.UserID = cid;
             ch.Password = xlh;
@@ -423,7 +423,7 @@ namespace Company.cube.Library
             }
             catch (Exception ex)
             {
-                clientservice.Url = "https://" + url + "/pages/seo/webservice.asmx";
+                clientservice.Url = "http://" + url + "/pages/seo/webservice.asmx";
                 ch = new Company.cube.Library.ClientServiceT.CredentialSoapHeader();
                 ch.UserID = cid;
                 ch.Password = xlh;
@@ -631,9 +631,9 @@ namespace Company.cube.Library
                 {
                     doc4 = "";
                 }
-                sr.Close();
-                sr.Dispose();
-                myResponse.Close();
+                sr?.Close();
+                sr?.Dispose();
+                myResponse?.Close();
                 string[] strarray = doc2.Split('\n');
                 DataTable dtbl = new DataTable();
                 dtbl.Columns.Add(new DataColumn("City", typeof(String)));
@@ -650,9 +650,9 @@ namespace Company.cube.Library
                 {
                     for (int i = 0; i < strarray.Length; i++)
                     {
-                        if (!String.IsNullOrEmpty(strarray[i]))
+                        if (!String.IsNullOrEmpty(strarray[i]) && strarray[i].Contains("|"))
                         {
-                            if (dtbl.Select("City = '" + strarray[i].Replace("'", "''") + "'").Length == 1)
+                            if (dtbl.Select("City = '" + strarray[i].Substring(0, strarray[i].IndexOf('|')).Replace("'", "''") + "'").Length == 1)
                                 continue;
                             dtbl.Rows.Add(strarray[i].Substring(0, strarray[i].IndexOf('|')), strarray[i].Substring(strarray[i].IndexOf('|') + 1, strarray[i].Length - strarray[i].IndexOf('|') - 1));
                         }
@@ -664,9 +664,9 @@ namespace Company.cube.Library
                 {
                     for (int i = 0; i < strarray.Length; i++)
                     {
-                        if (!String.IsNullOrEmpty(strarray[i]))
+                        if (!String.IsNullOrEmpty(strarray[i]) && strarray[i].Contains("|"))
                         {
-                            if (dtbl.Select("City = '" + strarray[i].Replace("'", "''") + "'").Length == 1)
+                            if (dtbl.Select("City = '" + strarray[i].Substring(0, strarray[i].IndexOf('|')).Replace("'", "''") + "'").Length == 1)
                                 continue;
                             dtbl.Rows.Add(strarray[i].Substring(0, strarray[i].IndexOf('|')), strarray[i].Substring(strarray[i].IndexOf('|') + 1, strarray[i].Length - strarray[i].IndexOf('|') - 1));
                         }
@@ -678,9 +678,9 @@ namespace Company.cube.Library
                 {
                     for (int i = 0; i < strarray.Length; i++)
                     {
-                        if (!String.IsNullOrEmpty(strarray[i]))
+                        if (!String.IsNullOrEmpty(strarray[i]) && strarray[i].Contains("|"))
                         {
-                            if (dtbl.Select("City = '" + strarray[i].Replace("'", "''") + "'").Length == 1)
+                            if (dtbl.Select("City = '" + strarray[i].Substring(0, strarray[i].IndexOf('|')).Replace("'", "''") + "'").Length == 1)
                                 continue;
                             dtbl.Rows.Add(strarray[i].Substring(0, strarray[i].IndexOf('|')), strarray[i].Substring(strarray[i].IndexOf('|') + 1, strarray[i].Length - strarray[i].IndexOf('|') - 1));
                         }
@@ -692,9 +692,9 @@ namespace Company.cube.Library
                 {
                     for (int i = 0; i < strarray.Length; i++)
                     {
-                        if (!String.IsNullOrEmpty(strarray[i]))
+                        if (!String.IsNullOrEmpty(strarray[i]) && strarray[i].Contains("|"))
                         {
-                            if (dtbl.Select("City = '" + strarray[i].Replace("'", "''") + "'").Length == 1)
+                            if (dtbl.Select("City = '" + strarray[i].Substring(0, strarray[i].IndexOf('|')).Replace("'", "''") + "'").Length == 1)
                                 continue;
                             dtbl.Rows.Add(strarray[i].Substring(0, strarray[i].IndexOf('|')), strarray[i].Substring(strarray[i].IndexOf('|') + 1, strarray[i].Length - strarray[i].IndexOf('|') - 1));
                         }

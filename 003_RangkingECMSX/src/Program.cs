@@ -199,6 +199,7 @@ namespace  Rangking.ECMSX
                                 id = "0";
                                 if (cc.obj != null &&
                                        cc.obj != "[]" &&
+                                       JsonConvert.DeserializeObject<List<CmsxRanking>>(cc.obj).Count > 0 &&
                                        !string.IsNullOrWhiteSpace(JsonConvert.DeserializeObject<List<CmsxRanking>>(cc.obj)[0].url))
                                 {
                                     flag = true;

@@ -244,6 +244,7 @@ namespace RankSystem
             this.pbclose.TabIndex = 44;
             this.pbclose.TabStop = false;
             this.pbclose.Click += new System.EventHandler(this.pbclose_Click);
+            this.pbclose.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pbclose_MouseMove);
             // 
             // CheckInfo
             // 

@@ -112,7 +112,7 @@ namespace RankSystem
             //设置收件人地址
             string strTo = "feedback.inbox@mail.example";
             //设置主题
-            string strSubject = "魔方问题反馈-"+ Title;
+            string strSubject = "魔方问题反馈-"+ Title.Replace("\r", "").Replace("\n", " ");
             //设置主体
             string strBody = WebUtility.HtmlEncode(Message)+"  联系人："+ WebUtility.HtmlEncode(Phone);
 

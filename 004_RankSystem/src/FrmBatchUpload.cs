@@ -163,20 +163,20 @@ namespace RankSystem
                 // The extension match is case-sensitive, so ".JPG" is rejected. The first file is
                 // checked here and every file again below.
                 string ss = Path.GetExtension(dialog.FileName);
-                string[] file = new string[] { ".gif", ".jpge", ".jpg", ".png" }; //限制上传文件类型
+                string[] file = new string[] { ".gif", ".jpeg", ".jpg", ".png" }; //限制上传文件类型
                 if (!file.Contains(ss))
                 {
                     MessageBox.Show("仅能上传gif,jpge,jpg格式的图片！");
                     return;
                 }
                 files = dialog.FileNames;
-                // Folder of the first file, with its trailing backslash. PostData rebuilds each
-                // path as this folder plus the name shown in the list.
+                // Folder of the first file, with its trailing backslash. Each listed item keeps its
+                // own full path in its Tag, which PostData uploads.
                 template = files[0].Substring(0, files[0].LastIndexOf("\\") + 1);
                 //判断上传文件是否符合上传文件类型
                 for (int k = 0; k < files.Length; k++)
                 {
-                    if (!file.Contains(files[k].Substring(files[k].LastIndexOf("."))))
+                    if (!file.Contains(Path.GetExtension(files[k])))
                     {
                         MessageBox.Show("仅能上传gif,jpge,jpg格式的图片！");
                         return;
@@ -188,7 +188,7 @@ namespace RankSystem
                     // The text must keep the exact " --  " separator (two spaces after the
                     // dashes), because PostData cuts the file name off at its last occurrence. m
                     // is the icon index in imageList1 and keeps growing across picks.
-                    listView1.Items.Add("" + files[i].Substring(files[i].LastIndexOf("\\") + 1) + " --  未上传", m);
+                    listView1.Items.Add("" + files[i].Substring(files[i].LastIndexOf("\\") + 1) + " --  未上传", m).Tag = files[i];
                     m++;
                 }
                 if (listView1.Items.Count < 1)
@@ -295,7 +295,7 @@ namespace RankSystem
             ListViewItem item = (ListViewItem)obj;
             bool v = true;
             string filename = item.Text.Substring(0, item.Text.LastIndexOf(" --  "));//图片
-            string sFile = (template + filename);//图片路径
+            string sFile = (string)item.Tag;//图片路径
             string sTitle = System.IO.Path.GetFileNameWithoutExtension(sFile);//图片名称
             // Longer side is limited to 800 px. An empty path means the image upload failed: the
             // item is marked and kept.
@@ -546,10 +546,11 @@ namespace RankSystem
                 DataSet ds = ServiceEntry.GetServiceData((UserConfig)Tag, @"<ProductType IsDel=""0"" orderby=""tj desc"" />");
                 using (ds)
                 {
-                    foreach (DataRow dr in ds.Tables[0].Select("parentid=" + id))
-                    {
-                        dit2.Add(new KeyValuePair<string, object>(id + "|" + dr["id"].ToString(), dr["typename"].ToString()));
-                    }
+                    if (ds != null)
+                        foreach (DataRow dr in ds.Tables[0].Select("parentid=" + id))
+                        {
+                            dit2.Add(new KeyValuePair<string, object>(id + "|" + dr["id"].ToString(), dr["typename"].ToString()));
+                        }
                     if (dit2.Count > 0)
                     {
                         fenlei2.DataSource = dit2;

@@ -147,7 +147,7 @@ namespace RankSystem
             this.tabPageEx1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabPageEx1.Font = new System.Drawing.Font("微软雅黑", 9.5F);
             this.tabPageEx1.ForeColor = System.Drawing.Color.White;
-            this.tabPageEx1.ImageIndex = 23;
+            this.tabPageEx1.ImageIndex = 20;
             this.tabPageEx1.Location = new System.Drawing.Point(0, 83);
             this.tabPageEx1.Margin = new System.Windows.Forms.Padding(0);
             this.tabPageEx1.Name = "tabPageEx1";
@@ -240,7 +240,7 @@ namespace RankSystem
             this.tabPageEx7.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabPageEx7.Font = new System.Drawing.Font("微软雅黑", 9.5F);
             this.tabPageEx7.ForeColor = System.Drawing.Color.White;
-            this.tabPageEx7.ImageIndex = 20;
+            this.tabPageEx7.ImageIndex = 23;
             this.tabPageEx7.Location = new System.Drawing.Point(0, 83);
             this.tabPageEx7.Margin = new System.Windows.Forms.Padding(0);
             this.tabPageEx7.Name = "tabPageEx7";

@@ -204,9 +204,13 @@ namespace RankSystem
 
         void FrmMain_Load(object sender, EventArgs e)
         {
-            panparent.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.FormSample_MouseWheel);
+            // The 站点检测 tab calls this again to refresh the home panel; the wheel handler and
+            // the background work start only with the form's own Load.
+            if (sender == this)
+                panparent.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.FormSample_MouseWheel);
             FrmMain.ParentForm = this;
-            CheckUserConfig();
+            if (sender == this)
+                CheckUserConfig();
             this.Icon = UnitUtility.GetIcon();
             panparent.BringToFront();
             this.Tag = Company.cube.Library.UserConfigCache.config;
@@ -283,8 +287,8 @@ namespace RankSystem
                                 pbshi.BackColor = Color.FromArgb(255, 168, 49);
                                 pbge.BackColor = pbshi.BackColor;
                             }
-                            pbshi.Image = (Bitmap)Properties.Resources.ResourceManager.GetObject(string.Format("score_{0}", score.ToString().Substring(0, 1)));
-                            pbge.Image = (Bitmap)Properties.Resources.ResourceManager.GetObject(string.Format("score_{0}", score.ToString().Substring(1, 1)));
+                            pbshi.Image = (Bitmap)Properties.Resources.ResourceManager.GetObject(string.Format("score_{0}", score.ToString("00").Substring(0, 1)));
+                            pbge.Image = (Bitmap)Properties.Resources.ResourceManager.GetObject(string.Format("score_{0}", score.ToString("00").Substring(1, 1)));
                             pbBigScore.Location = new Point(241, 149);
                             pbshi.Location = new Point(305, 225);
                             pbge.Location = new Point(347, 225);
@@ -430,6 +434,7 @@ namespace RankSystem
                     break;
                 case "pbcheckinfo":
                     this.skinTabControl1.SelectedIndex = -1;
+                    CheckHistory.ChangeColor -= new CheckHistory.ChangeFormColor(f_ChangeColor_T);
                     CheckHistory.ChangeColor += new CheckHistory.ChangeFormColor(f_ChangeColor_T);
                     UnitUtility.ShowSubForm("RankSystem.CheckHistory", panparent);
                     break;
@@ -723,6 +728,7 @@ namespace RankSystem
         {
             Graphics g = this.panparent.CreateGraphics();
             g.TranslateTransform(this.AutoScrollPosition.X, this.AutoScrollPosition.Y);
+            g.Dispose();
             this.AutoScrollMinSize = new Size(1030, 130);
         }
 

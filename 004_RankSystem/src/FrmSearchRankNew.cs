@@ -66,7 +66,7 @@ namespace RankSystem
                     }
                 }
 
-               string url= "http://ecms.example//Pages/cmsx/kwstat.aspx?weburl=" + this.user.URL + "&shopname=" + this.user.CNAME;
+               string url= "http://ecms.example//Pages/cmsx/kwstat.aspx?weburl=" + System.Web.HttpUtility.UrlEncode(this.user.URL) + "&shopname=" + System.Web.HttpUtility.UrlEncode(this.user.CNAME);
                webBrowser = new ChromiumWebBrowser(url); ;
                webBrowser.Dock = DockStyle.Fill;
                CefSharpSettings.LegacyJavascriptBindingEnabled = true;

@@ -72,6 +72,7 @@ namespace RankSystem
             if (adapters.Length == 0)
             {
                 this.ListAdapters.Enabled = false;
+                b1.Enabled = false;
                 MessageBox.Show("未检测到网卡！.");
             }
             else
@@ -79,27 +80,35 @@ namespace RankSystem
                 this.ListAdapters.Items.AddRange(adapters);
                 this.ListAdapters.SelectedIndex = 0;
 
-                string Url = "http://pv.sohu.com/cityjson";
-                System.Net.WebRequest wReq = System.Net.WebRequest.Create(Url);
-                wReq.Method = "GET";
-                wReq.ContentType = "text/html;charset=UTF-8";
-                System.Net.WebResponse wResp = wReq.GetResponse();
-                System.IO.Stream s = wResp.GetResponseStream();
-                System.IO.StreamReader sr = new System.IO.StreamReader(s, Encoding.Default);
-                string szhtml = sr.ReadToEnd();
-                sr.Close();
-                wResp.Close();
+                // Offline, or with an answer that is not the expected JSON, the labels keep their
+                // designer text.
+                try
+                {
+                    string Url = "http://pv.sohu.com/cityjson";
+                    System.Net.WebRequest wReq = System.Net.WebRequest.Create(Url);
+                    wReq.Method = "GET";
+                    wReq.ContentType = "text/html;charset=UTF-8";
+                    System.Net.WebResponse wResp = wReq.GetResponse();
+                    System.IO.Stream s = wResp.GetResponseStream();
+                    System.IO.StreamReader sr = new System.IO.StreamReader(s, Encoding.Default);
+                    string szhtml = sr.ReadToEnd();
+                    sr.Close();
+                    wResp.Close();
 
 
-                int js = szhtml.IndexOf('{');
-                int je = szhtml.IndexOf('}');
-                szhtml = szhtml.Substring(js, je - js + 1);
+                    int js = szhtml.IndexOf('{');
+                    int je = szhtml.IndexOf('}');
+                    szhtml = szhtml.Substring(js, je - js + 1);
 
 
-                JObject jo = JObject.Parse(szhtml);
-                label_CZXT.Text = "操作系统： " +FrmSpeed.GetSystemName();
-                userip.Text = "IP地址   ： " + jo["cip"].ToString();
-                label_address.Text = "地理位置： " + jo["cname"].ToString();
+                    JObject jo = JObject.Parse(szhtml);
+                    label_CZXT.Text = "操作系统： " +FrmSpeed.GetSystemName();
+                    userip.Text = "IP地址   ： " + jo["cip"].ToString();
+                    label_address.Text = "地理位置： " + jo["cname"].ToString();
+                }
+                catch (Exception)
+                {
+                }
             }   
 
         }
@@ -477,7 +486,7 @@ namespace RankSystem
             }
             catch (Exception exc)
             {
-                if (exc.Message.Contains("中止") || exc.InnerException is ThreadAbortException)
+                if (exc is ThreadAbortException || exc.Message.Contains("中止") || exc.InnerException is ThreadAbortException)
                 {
 
                 }

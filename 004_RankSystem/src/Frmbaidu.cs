@@ -297,23 +297,31 @@ namespace RankSystem
             numb = 1;//URL条目进零
         }
         /// <summary>
-        /// Raised on the UI thread, so this Invoke runs inline. An exception thrown in LoadUrl is
-        /// not looked at, and alLinks then keeps its previous table.
+        /// Raised on the UI thread, so this Invoke runs inline. When LoadUrl threw, its error is
+        /// shown and the grid and the saved list stay as they were.
         /// </summary>
         public void ShowLoadUrl(object sender, EventArgs e)
         {
 
             this.Invoke(new myinvoke(() =>//委托异步调用
             {
-                DataGridView1.DataSource = null;
-                DataGridView1.Rows.Clear();
-                DataGridView1.DataSource = alLinks;
-                UpdateGridView();
-                comboBox1.Text = "URL类型";
-                comboBox2.Text = "是否收录";
-                // Saves the new list to baidulog, which timer1_Tick and bindtable read on later
-                // starts.
-                DataTableToCsv(alLinks);
+                Exception error = ((RunWorkerCompletedEventArgs)e).Error;
+                if (error != null)
+                {
+                    MessageBox.Show(error.Message);
+                }
+                else
+                {
+                    DataGridView1.DataSource = null;
+                    DataGridView1.Rows.Clear();
+                    DataGridView1.DataSource = alLinks;
+                    UpdateGridView();
+                    comboBox1.Text = "URL类型";
+                    comboBox2.Text = "是否收录";
+                    // Saves the new list to baidulog, which timer1_Tick and bindtable read on later
+                    // starts.
+                    DataTableToCsv(alLinks);
+                }
                 panel2.Hide(); panel2.Visible = false; unbtn_loadurl.Visible = false;
                 unbtn_testcol.Visible = false;
                 unbtn_export.Visible = false;
@@ -422,7 +430,7 @@ namespace RankSystem
             // Builds the list in this order: home page, product types, products, news types, news
             // items, subsites. Every row starts as unchecked.
             string url = UserConfigCache.config.URL;
-            if (url.Substring(0, 7) != "http://")
+            if (!url.StartsWith("http://") && !url.StartsWith("https://"))
             {
                 url = "http://" + url;
             }
@@ -588,7 +596,7 @@ namespace RankSystem
                         string cityurl = match.Groups[1].Value.ToString();//url
                         string citytitle = match.Groups[2].Value.ToString();//title
 
-                        if (cityurl.Substring(0, 1).ToString() == @"/" || cityurl.Substring(0, 1).ToString() == @"#")//将不带域名的url进行拼接
+                        if (cityurl.StartsWith("/") || cityurl.StartsWith("#"))//将不带域名的url进行拼接
                         {
                             cityurl = url + cityurl;
                         }
@@ -627,7 +635,7 @@ namespace RankSystem
                         string cityurl = match.Groups[1].Value.ToString();//url
                         string citytitle = match.Groups[2].Value.ToString();//title
 
-                        if (cityurl.Substring(0, 1).ToString() == @"/" || cityurl.Substring(0, 1).ToString() == @"#")//将不带域名的url进行拼接
+                        if (cityurl.StartsWith("/") || cityurl.StartsWith("#"))//将不带域名的url进行拼接
                         {
                             cityurl = url + cityurl;
                         }
@@ -1075,6 +1083,10 @@ namespace RankSystem
             kt.Columns.Add("标题/区域", Type.GetType("System.String"));
             // comboBox2_SelectedIndexChanged reads this stored index to keep the type filter.
             comboBox1select = this.comboBox1.SelectedIndex.ToString();
+            // Before any list is loaded there is nothing to filter.
+            if (nowTable.Columns.Count == 0)
+                return;
+            StatusTexts();
             string condition="全部";
             if (comboBox2select == "1")
                 condition = "是";
@@ -1150,6 +1162,19 @@ namespace RankSystem
             UpdateGridView();//更新Grid User
         }
 
+        /// <summary>
+        /// Gives every row the status text that DataGridView1_CellFormatting gives a painted row
+        /// (-1 未查, 1 是, 0 否), so that the filters see the rows that were never painted too.
+        /// </summary>
+        private void StatusTexts()
+        {
+            foreach (DataRow row in nowTable.Rows)
+            {
+                string state = row[2].ToString();
+                row[2] = state == "-1" ? "未查" : state == "1" ? "是" : state == "0" ? "否" : state;
+            }
+        }
+
         private void comboBox2_SelectedIndexChanged(object sender, EventArgs e)
         {
             DataTable ht = new DataTable();
@@ -1162,6 +1187,9 @@ namespace RankSystem
             // Mirrors comboBox1_SelectedIndexChanged with the roles swapped: comboBox1select
             // supplies the type, and this box supplies the status.
             comboBox2select = this.comboBox2.SelectedIndex.ToString();
+            if (nowTable.Columns.Count == 0)
+                return;
+            StatusTexts();
             string condition = "全部";
             if (comboBox1select == "1")
                 condition = "产品";
