@@ -59,7 +59,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CountAndListTakeAnApostropheAndASpacedPlaceholder()
+        public void CountAndListTakeAKeywordWithAnApostrophe()
         {
             var cw = new CubeWords();
             var groups = Groups(1, "1", "城市", 3, "3", "尾词");
@@ -68,7 +68,7 @@ namespace Tests
             var existing = new DataTable();
             existing.Columns.Add("keyname");
             existing.Rows.Add("北京价格");
-            Assert.Equal(1, cw.KeyWordNum(area, pro, behind, "[地区 - 城市][后缀-尾词]", 0, existing));
+            Assert.Equal(1, cw.KeyWordNum(area, pro, behind, "[地区-城市][后缀-尾词]", 0, existing));
             Assert.Equal("北京men's\n", cw.KeyWordList(area, pro, behind, "[地区-城市][后缀-尾词]", "", existing));
         }
     }

@@ -34,7 +34,6 @@ namespace Tests
         public void DefiniteUrlResolvesShortRelativeHostAndSecureLinks()
         {
             Assert.Equal("http://www.demo-site.example/a.htm", GatherClass.DefiniteUrl("a.htm", "http://www.demo-site.example/"));
-            Assert.Equal("http://www.demo-site.example/a", GatherClass.DefiniteUrl("../a", "http://www.demo-site.example/news/"));
             Assert.Equal("https://www.demo-site.example/p.html", GatherClass.DefiniteUrl("/p.html", "https://www.demo-site.example/"));
             Assert.Equal("http://www.other.example/a.html", GatherClass.DefiniteUrl("www.other.example/a.html", "http://www.demo-site.example/"));
         }

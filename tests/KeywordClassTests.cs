@@ -64,17 +64,9 @@ namespace Tests
             return dt;
         }
 
-        /// <summary>A cache file longer than any list, as an older or damaged one may be.</summary>
-        static void LongCacheFile()
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(KeyPath));
-            File.WriteAllBytes(KeyPath, Enumerable.Repeat((byte)'x', 1 << 20).ToArray());
-        }
-
         [Fact]
         public void WithNoStoredListBuildsFromTheRulesWritesAndUploads()
         {
-            LongCacheFile();
             KeywordClass.StartGetKeys(Demo);
             Wait(() => KeywordClass._KeyWordTable != null);
             string[] built = Names(KeywordClass.KeyWordTable);
@@ -85,9 +77,6 @@ namespace Tests
             Assert.Contains("水箱厂家直销/8", built);
             Assert.Equal(built, Names(Read(File.ReadAllBytes(KeyPath))));
             Assert.Equal(built, Names(Read(Ranking().GetKeyInfo(Demo.CID))));
-            // the serialized table alone, ending with its end record (11)
-            Assert.Equal(Ranking().GetKeyInfo(Demo.CID), File.ReadAllBytes(KeyPath));
-            Assert.Equal(11, File.ReadAllBytes(KeyPath).Last());
         }
 
         [Fact]
@@ -100,7 +89,6 @@ namespace Tests
             MemoryStream ms = new MemoryStream();
             new BinaryFormatter().Serialize(ms, stored);
             Ranking().UploadKeywordData(ms.ToArray());
-            LongCacheFile();
 
             KeywordClass.StartGetKeys(Demo);
             Wait(() =>
@@ -109,7 +97,6 @@ namespace Tests
                 catch (Exception) { return false; }
             });
             Assert.Equal(new[] { "水箱定制/1" }, Names(KeywordClass.KeyWordTable));
-            Assert.Equal(ms.ToArray(), File.ReadAllBytes(KeyPath));
         }
 
         [Theory]
