@@ -25,7 +25,6 @@ namespace RankSystem
     {
         public static WMService.UserService us = new WMService.UserService();
         private string[] files;
-        private string template;
         private delegate void myinvoke();
         System.Collections.Generic.List<KeyValuePair<string, object>> dit1 = new List<KeyValuePair<string, object>>();
         System.Collections.Generic.List<KeyValuePair<string, object>> dit2 = new List<KeyValuePair<string, object>>();
@@ -170,9 +169,6 @@ namespace RankSystem
                     return;
                 }
                 files = dialog.FileNames;
-                // Folder of the first file, with its trailing backslash. Each listed item keeps its
-                // own full path in its Tag, which PostData uploads.
-                template = files[0].Substring(0, files[0].LastIndexOf("\\") + 1);
                 //判断上传文件是否符合上传文件类型
                 for (int k = 0; k < files.Length; k++)
                 {
@@ -188,6 +184,7 @@ namespace RankSystem
                     // The text must keep the exact " --  " separator (two spaces after the
                     // dashes), because PostData cuts the file name off at its last occurrence. m
                     // is the icon index in imageList1 and keeps growing across picks.
+                    // Each item keeps its file's full path in Tag, which PostData uploads.
                     listView1.Items.Add("" + files[i].Substring(files[i].LastIndexOf("\\") + 1) + " --  未上传", m).Tag = files[i];
                     m++;
                 }
